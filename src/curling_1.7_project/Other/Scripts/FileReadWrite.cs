@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class FileReadWrite : MonoBehaviour
+{
+	public FileReadWrite()
+	{
+	}
+
+	public void Main()
+	{
+	}
+}

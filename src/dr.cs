@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class dr : MonoBehaviour {
+
+	public GameObject theobject;
+	public string labeltext="Welcome";
+	public bool testtoggle=true;
+	public Array arr=new Array(new object[]{Vector3.up, Vector3.zero, new Vector3(0.3f, 0.2f, 0.1f)});
+	private testscript theotherobject;
+
+	public dr() {
+	}
+	public void Start () {
+		theotherobject = ((testscript)(theobject.GetComponent("testscript")));
+		arr.Add(Vector3.zero);
+		print(arr);
+	}
+	public void Update () {
+	}
+	public void OnGUI () {
+		dr self=this;
+		testtoggle = GUI.Toggle(new Rect(120,10,100,40), testtoggle, "Toggle");
+		if (GUI.Button (new Rect (10,10,100,40),"Hello")) {
+		   theotherobject.DoStuff();
+		   self.DoSomething();
+		}
+		GUI.Label (new Rect(10,60,300,100),labeltext);
+	}
+	public void DoSomething () {
+		FadeFromBlack ffb= (FadeFromBlack)(gameObject.AddComponent("FadeFromBlack"));
+		ffb.lengthInSec=0.5f;
+		ffb.lengthWait=0;
+		ffb.lengthOutSec=0.5f;
+
+	}
+
+	public void Main () {
+	}
+}
