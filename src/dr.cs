@@ -29,7 +29,7 @@ public class dr : MonoBehaviour {
 		GUI.Label (new Rect(10,60,300,100),labeltext);
 	}
 	public void DoSomething () {
-		FadeFromBlack ffb= (FadeFromBlack)(gameObject.AddComponent("FadeFromBlack"));
+		FadeFromBlackAndDestroyGameObject ffb= (FadeFromBlackAndDestroyGameObject)(gameObject.AddComponent("FadeFromBlackAndDestroyGameObject"));
 		ffb.lengthInSec=0.5f;
 		ffb.lengthWait=0;
 		ffb.lengthOutSec=0.5f;
