@@ -9,11 +9,11 @@ public class TiltOrbit : MonoBehaviour {
 	public float x = 90f;
 	// degrees above the ice
 	public float y = 20f;
-	// while fixed the camera follows its target
+	// fixed: the game sets the view (x, distanceCurrent); nothing orbits it by touch, so the camera follows its target either way
 	public bool @fixed = false;
 
 	public void LateUpdate () {
-		if(@fixed && target) {
+		if(target) {
 			Quaternion rotation = Quaternion.Euler(y, x, 0);
 			transform.rotation = rotation;
 			transform.position = target.position + rotation * new Vector3(0, 0, -distanceCurrent);

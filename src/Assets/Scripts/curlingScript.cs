@@ -7,7 +7,7 @@ public class curlingScript : MonoBehaviour {
 	public float curlingAmount = 0f;
 
 	// sideways acceleration at full curl
-	public float curlingForce = 0.12f;
+	public float curlingForce = 0.03f;
 
 	public void FixedUpdate () {
 		Vector3 velocity = rigidbody.velocity;
