@@ -21,6 +21,7 @@ public static class Game
 		GameObject frame = Host.MakePrefab(new GameObject("Frame"));
 		frame.AddComponent<GUI_showtexture>().mytexture = Tex("frame", width, height);
 		Host.RegisterPrefab("Frame", frame);
+		AIPrefabs.Register();
 	}
 
 	static string Root()

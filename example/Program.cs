@@ -69,7 +69,7 @@ static class Program
 				}
 				break;
 			case "prefs":
-				foreach (var kv in Host.Prefs()) Console.WriteLine(kv.Key + "=" + kv.Value);
+				foreach (var kv in Host.Prefs()) Console.WriteLine(kv.Key + "=" + kv.Value.ToString().Replace("\n", "\\n"));
 				break;
 			default: Console.WriteLine("unknown command: " + a[0]); break;
 		}

@@ -12,7 +12,6 @@ namespace UnityEngine
 		Transform transformRef;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -23,7 +22,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return transformRef; } }
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return activeSelfFlag; } }
 		public bool activeInHierarchy
@@ -34,13 +32,16 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool active { get { return activeSelfFlag; } set { SetActive(value); } }
-		public void SetActive(bool value)
+		public bool active
 		{
-			if (activeSelfFlag == value) return;
-			bool was = activeInHierarchy;
-			activeSelfFlag = value;
-			Runtime.HierarchyActivity(this, was);
+			get { return activeSelfFlag; }
+			set
+			{
+				if (activeSelfFlag == value) return;
+				bool was = activeInHierarchy;
+				activeSelfFlag = value;
+				Runtime.HierarchyActivity(this, was);
+			}
 		}
 
 		internal IEnumerable<GameObject> Subtree()
