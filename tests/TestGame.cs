@@ -59,6 +59,15 @@ static class TestGame
 		return go ? go.GetComponent<T>() : null;
 	}
 
+	// what the game printed (e.g. "OpenURL: ...") while run ran
+	public static string Printed(System.Action run)
+	{
+		var old = System.Console.Out; var w = new StringWriter();
+		System.Console.SetOut(w);
+		try { run(); } finally { System.Console.SetOut(old); }
+		return w.ToString();
+	}
+
 	// the texts of the last frame's draws
 	public static string Screen() { return string.Join("\n", Host.Draws.Select(d => d.Text).Where(t => !string.IsNullOrEmpty(t))); }
 }
