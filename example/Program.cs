@@ -56,6 +56,7 @@ static class Program
 				foreach (GUIDraw d in Host.Draws)
 					Console.WriteLine(string.Format(Inv, "{0} {1},{2} {3}x{4}{5}{6}", d.Kind, d.Rect.x, d.Rect.y, d.Rect.width, d.Rect.height,
 						string.IsNullOrEmpty(d.Text) ? "" : " \"" + d.Text.Replace("\n", "\\n") + "\"", d.Texture == null ? "" : " [" + d.Texture + "]"));
+				foreach (var line in Host.DrawGizmos()) Console.WriteLine("Gizmo " + line.from + " - " + line.to);
 				break;
 			case "load": Host.Load(a[1]); break;
 			case "add": Add(a); break;

@@ -56,6 +56,14 @@ namespace UnityEngine
 		public static List<Exception> Errors { get { return Runtime.errors; } }   // exceptions the scripts threw (also written to stderr)
 		public static SortedDictionary<string, object> Prefs() { return PlayerPrefs.All(); }
 
+		// Calls OnDrawGizmos on the scene's active scripts and returns the lines they drew.
+		public static List<(Vector3 from, Vector3 to, Color color)> DrawGizmos()
+		{
+			Gizmos.lines.Clear();
+			foreach (GameObject go in SceneObjects()) go.SendMessage("OnDrawGizmos", SendMessageOptions.DontRequireReceiver);
+			return Gizmos.lines;
+		}
+
 		// Active objects of the loaded scene, each root followed by its children.
 		public static GameObject[] SceneObjects()
 		{

@@ -1,5 +1,6 @@
 // Plain stand-in for the Unity engine, written from the scripts' calls: Random, Debug, Gizmos.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -18,10 +19,11 @@ namespace UnityEngine
 		public static void LogError(object message) { Log(message); }
 	}
 
-	// Nothing is drawn: gizmos only matter in the editor.
+	// Lines are kept for the host, which asks for them with Host.DrawGizmos (as the editor's scene view does).
 	public static class Gizmos
 	{
 		public static Color color { get; set; } = Color.white;
-		public static void DrawLine(Vector3 from, Vector3 to) { }
+		internal static List<(Vector3 from, Vector3 to, Color color)> lines = new List<(Vector3, Vector3, Color)>();
+		public static void DrawLine(Vector3 from, Vector3 to) { lines.Add((from, to, color)); }
 	}
 }
