@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		public float length { get; internal set; }
 	}
 
 	public class AudioSource : Behaviour
@@ -12,13 +11,9 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool loop;
 		bool playing;
-		double startedAt;
 
-		public bool isPlaying
-		{
-			get { return playing && (loop || clip == null || clip.length <= 0 || Time.now < startedAt + clip.length); }
-		}
-		public void Play() { playing = clip != null; startedAt = Time.now; }
+		public bool isPlaying { get { return playing; } }
+		public void Play() { playing = clip != null; }
 		public void Stop() { playing = false; }
 		public void PlayOneShot(AudioClip clip) { }
 	}

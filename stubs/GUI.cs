@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	public class GUIContent
 	{
@@ -80,8 +80,7 @@ namespace UnityEngine
 			Rect r = ToScreen(position);
 			if ((object)image == null && style != null) image = style.normal.background;
 			GUIRunner.Draws.Add(new GUIDraw {
-				Kind = kind, Rect = r, Text = text ?? "", Texture = (object)image != null ? image.name : null,
-				Depth = depth, Color = color, Style = style != null ? style.name : null });
+				Kind = kind, Rect = r, Text = text ?? "", Texture = (object)image != null ? image.name : null, Depth = depth });
 			return r;
 		}
 
@@ -106,20 +105,6 @@ namespace UnityEngine
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode = ScaleMode.StretchToFill, bool alphaBlend = true)
 		{
 			if ((object)image == null) return;
-			if (scaleMode == ScaleMode.ScaleToFit && image.width > 0 && image.height > 0)
-			{
-				float aspect = (float)image.width / image.height;
-				if (position.width / position.height > aspect)
-				{
-					float w = position.height * aspect;
-					position = new Rect(position.x + (position.width - w) / 2, position.y, w, position.height);
-				}
-				else
-				{
-					float h = position.width / aspect;
-					position = new Rect(position.x, position.y + (position.height - h) / 2, position.width, h);
-				}
-			}
 			Record("Texture", position, "", image, null);
 		}
 	}

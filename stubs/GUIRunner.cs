@@ -13,8 +13,6 @@ namespace UnityEngine
 		public string Text;
 		public string Texture; // Texture.name (content image or the style's background), null if none
 		public int Depth;
-		public string Style;   // style name, null for textures
-		public Color Color;    // GUI.color at the time
 	}
 
 	internal static class GUIRunner

@@ -5,24 +5,15 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum ForceMode { Force = 0, Acceleration = 5 }
 
 	public class Rigidbody : Component
 	{
 		public float mass = 1f, drag = 0f, angularDrag = 0.05f;
 		public Vector3 velocity, angularVelocity;
-		internal Vector3 pendingAccel, pendingDv;
+		internal Vector3 pendingAccel;
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: pendingAccel += force / mass; break;
-				case ForceMode.Acceleration: pendingAccel += force; break;
-				case ForceMode.Impulse: pendingDv += force / mass; break;
-				default: pendingDv += force; break;
-			}
-		}
+		public void AddForce(Vector3 force, ForceMode mode) { pendingAccel += mode == ForceMode.Force ? force / mass : force; }
 	}
 
 	public class Collider : Component
@@ -49,11 +40,6 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		public GameObject gameObject { get; internal set; }
-		public Collider collider { get; internal set; }
-		public Rigidbody rigidbody { get; internal set; }
-		public Transform transform { get { return gameObject.transform; } }
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	internal static class PhysicsWorld
@@ -64,12 +50,12 @@ namespace UnityEngine
 
 		public static void Step(float dt)
 		{
-			List<Rigidbody> bodies = Engine.Active<Rigidbody>().ToList();
+			List<Rigidbody> bodies = Engine.Active<Rigidbody>();
 			foreach (Rigidbody rb in bodies) Integrate(rb, dt);
 
 			var byObject = new Dictionary<GameObject, Rigidbody>();
 			foreach (Rigidbody rb in bodies) if (!byObject.ContainsKey(rb.gameObject)) byObject[rb.gameObject] = rb;
-			List<Collider> colliders = Engine.Active<Collider>().ToList();
+			List<Collider> colliders = Engine.Active<Collider>();
 			var attached = new Dictionary<Collider, Rigidbody>();
 			foreach (Collider c in colliders) attached[c] = Attached(c, byObject);
 
@@ -107,8 +93,8 @@ namespace UnityEngine
 
 		static void Integrate(Rigidbody rb, float dt)
 		{
-			rb.velocity += rb.pendingAccel * dt + rb.pendingDv;
-			rb.pendingAccel = rb.pendingDv = Vector3.zero;
+			rb.velocity += rb.pendingAccel * dt;
+			rb.pendingAccel = Vector3.zero;
 			rb.velocity *= 1f / (1f + rb.drag * dt);
 			rb.angularVelocity *= 1f / (1f + rb.angularDrag * dt);
 			if (rb.velocity != Vector3.zero) rb.transform.position += rb.velocity * dt;
@@ -152,10 +138,8 @@ namespace UnityEngine
 			}
 			if (!wasTouching)
 			{
-				var ca = new Collision { gameObject = b.gameObject, collider = b, rigidbody = rb, relativeVelocity = va - vb };
-				var cb = new Collision { gameObject = a.gameObject, collider = a, rigidbody = ra, relativeVelocity = vb - va };
-				events.Add(() => a.gameObject.SendMessage("OnCollisionEnter", ca, SendMessageOptions.DontRequireReceiver));
-				events.Add(() => b.gameObject.SendMessage("OnCollisionEnter", cb, SendMessageOptions.DontRequireReceiver));
+				events.Add(() => a.gameObject.SendMessage("OnCollisionEnter", new Collision(), SendMessageOptions.DontRequireReceiver));
+				events.Add(() => b.gameObject.SendMessage("OnCollisionEnter", new Collision(), SendMessageOptions.DontRequireReceiver));
 			}
 			return true;
 		}

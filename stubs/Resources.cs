@@ -59,26 +59,12 @@ namespace UnityEngine
 			string name = Path.GetFileNameWithoutExtension(file);
 			byte[] data = File.ReadAllBytes(file);
 			if (type == typeof(Texture2D)) return new Texture2D(BigEndian(data, 16), BigEndian(data, 20)) { name = name };
-			if (type == typeof(AudioClip)) return new AudioClip { name = name, length = WavLength(data) };
+			if (type == typeof(AudioClip)) return new AudioClip { name = name };
 			if (type == typeof(Font)) return new Font { name = name };
 			return new TextAsset { name = name, text = System.Text.Encoding.UTF8.GetString(data) };
 		}
 
 		static int BigEndian(byte[] d, int at) { return d.Length < at + 4 ? 0 : (d[at] << 24) | (d[at + 1] << 16) | (d[at + 2] << 8) | d[at + 3]; }
 
-		// Seconds of sound: the data chunk's size over the byte rate of the fmt chunk.
-		static float WavLength(byte[] d)
-		{
-			int byteRate = 0;
-			for (int at = 12; at + 8 <= d.Length;)
-			{
-				string id = System.Text.Encoding.ASCII.GetString(d, at, 4);
-				int size = BitConverter.ToInt32(d, at + 4);
-				if (id == "fmt " && at + 16 <= d.Length) byteRate = BitConverter.ToInt32(d, at + 16);
-				if (id == "data") return byteRate > 0 ? (float)size / byteRate : 0f;
-				at += 8 + size + (size & 1);
-			}
-			return 0f;
-		}
 	}
 }

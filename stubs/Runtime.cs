@@ -10,7 +10,7 @@ namespace UnityEngine
 	// What the physics step (S3) sees of the scene.
 	internal static class Engine
 	{
-		public static IEnumerable<T> Active<T>() where T : Component
+		public static List<T> Active<T>() where T : Component
 		{
 			var list = new List<T>();
 			foreach (GameObject go in Runtime.objects)
@@ -142,14 +142,7 @@ namespace UnityEngine
 			return list;
 		}
 
-		static List<MonoBehaviour> Scripts()
-		{
-			var list = new List<MonoBehaviour>();
-			foreach (GameObject go in objects)
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components) if (c is MonoBehaviour) list.Add((MonoBehaviour)c);
-			return list;
-		}
+		static List<MonoBehaviour> Scripts() { return Engine.Active<MonoBehaviour>(); }
 
 		static bool Ready(MonoBehaviour mb) { return mb.started && !mb.destroyed && mb.enabled && !mb.gameObjectRef.prefab && mb.gameObjectRef.activeInHierarchy; }
 
