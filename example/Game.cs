@@ -51,6 +51,17 @@ public static class Game
 			new GUIStyle { name = "ButtonOnlyHighlight" }, new GUIStyle { name = "ButtonInvisible" }, new GUIStyle { name = "ButtonSmallOnlyHighlight" } } };
 	}
 
+	// the game guide prefab the menus instantiate: help screens paged by taps, a back button
+	public static GameObject GameGuide(GUISkin skin)
+	{
+		GameObject guide = Host.MakePrefab(new GameObject("GameGuide"));
+		GUI_Help help = guide.AddComponent<GUI_Help>();
+		help.mySkin = skin;
+		help.backgroundImage = Tex("helpBackground", 320, 480);
+		help.helpScreens = Texs("helpScreen", 5, 320, 429);
+		return guide;
+	}
+
 	// "AudioController" (menu click as sound 0) and "MusicController" (looping music)
 	public static AudioController Sound()
 	{

@@ -13,7 +13,7 @@ public static class MainMenuScene
 		menu.backgroundImageTrial = Game.Tex("mainMenuTrial", 320, 480);
 		menu.popupWindow = Game.Tex("popupWindow", 312, 156);
 		if (Game.NewsUrl != null) menu.url = Game.NewsUrl;
-		menu.gameGuide = GameGuide(skin);
+		menu.gameGuide = Game.GameGuide(skin);
 		GameObject account = new GameObject("BlackishAccount");
 		account.transform.parent = gui.transform;
 		account.AddComponent<BlackishAccount>();
@@ -33,14 +33,4 @@ public static class MainMenuScene
 		Game.Sound();
 	}
 
-	// the game guide prefab the menu instantiates: help screens paged by taps, a back button
-	static GameObject GameGuide(GUISkin skin)
-	{
-		GameObject guide = Host.MakePrefab(new GameObject("GameGuide"));
-		GUI_Help help = guide.AddComponent<GUI_Help>();
-		help.mySkin = skin;
-		help.backgroundImage = Game.Tex("helpBackground", 320, 480);
-		help.helpScreens = Game.Texs("helpScreen", 5, 320, 429);
-		return guide;
-	}
 }

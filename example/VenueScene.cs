@@ -143,11 +143,7 @@ public static class VenueScene
 		m.mySkin = Game.MenuSkin();
 		m.backgroundImage = Game.Tex("ingameMenu", 320, 480);
 		m.buttonGfx = Game.Tex("ingameMenuButton", 253, 61);
-		m.gameGuide = Host.MakePrefab(new GameObject("GameGuide"));
-		GUI_Help help = m.gameGuide.AddComponent<GUI_Help>();
-		help.mySkin = m.mySkin;
-		help.backgroundImage = Game.Tex("helpBackground", 320, 480);
-		help.helpScreens = Game.Texs("helpScreen", 5, 320, 429);
+		m.gameGuide = Game.GameGuide(m.mySkin);
 		return menu;
 	}
 }

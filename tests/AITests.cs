@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,27 +13,6 @@ public class AITests
 	{
 		TestGame.Start("curling_venice", prefs: TestGame.Match(turns, 1, matchType));
 		return G;
-	}
-
-	// what the scripts print while the action runs
-	static string Log(Action action)
-	{
-		TextWriter old = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { action(); } finally { Console.SetOut(old); }
-		return log.ToString();
-	}
-
-	// as the example's `add` does: a new inactive object, the component, its fields, then active
-	static T Add<T>(string name, Action<T> set) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.active = false;
-		T c = (T)go.AddComponent(typeof(T).Name);
-		set(c);
-		go.active = true;
-		return c;
 	}
 
 	static void Near(Vector3 expected, Vector3 actual, float within = 0.05f)
@@ -53,7 +31,7 @@ public class AITests
 	public void Job13_TheAIDecidesShowsTheSkipAndItsRockEndsWhereItRemembers()
 	{
 		GameControlScript g = Venue(4);
-		string log = Log(() => { TestGame.Wait(1); MatchTests.Tap(); TestGame.Wait(0.1f); });
+		string log = TestGame.Printed(() => { TestGame.Wait(1); MatchTests.Tap(); TestGame.Wait(0.1f); });
 		Assert.Contains("AI's turn", TestGame.Screen());
 		Assert.Contains("AI Decision: placing guard", log);
 		int k = Chosen(log);
@@ -72,7 +50,7 @@ public class AITests
 	public void Job13_TheSkipPutsTheAIsRockBackOnItsRememberedPath()
 	{
 		GameControlScript g = Venue(4);
-		string log = Log(() => { TestGame.Wait(1); MatchTests.Tap(); TestGame.Wait(1.5f); });
+		string log = TestGame.Printed(() => { TestGame.Wait(1); MatchTests.Tap(); TestGame.Wait(1.5f); });
 		rockStats rock = g.rocksStats[0];
 		Assert.True(rock.rigidbody.velocity.x > 1);   // thrown 1 s after the decision, the skip takes over at 2 s
 		rock.transform.position += new Vector3(0, 0, 1);
@@ -84,7 +62,7 @@ public class AITests
 	public void Job14_TwoAIPlayersLetsTheAIPlayTheOtherTeamToo()
 	{
 		GameControlScript g = Venue(2);
-		Add<TwoAIPlayers>("TwoAIPlayers", c => { c.on = true; c.GameControlScript = g; });
+		TestGame.Add<TwoAIPlayers>("TwoAIPlayers", c => { c.on = true; c.GameControlScript = g; });
 		TestGame.Wait(1);
 		MatchTests.Tap();
 		TestGame.Wait(25);
@@ -100,12 +78,12 @@ public class AITests
 	public void Job19_TheRecorderPrintsThePlayersThrowInTheMemoryFormat()
 	{
 		GameControlScript g = Venue(2, 0);
-		Add<TEMP_rockMotionAnalyzationScript>("TEMP_RockMotionAnalyzer", c => { });
+		TestGame.Add<TEMP_rockMotionAnalyzationScript>("TEMP_RockMotionAnalyzer", c => { });
 		TestGame.Wait(1);
 		MatchTests.Tap();
 		TestGame.Wait(0.5f);
 		rockStats rock = null;
-		string log = Log(() => rock = MatchTests.Throw(100, 215));
+		string log = TestGame.Printed(() => rock = MatchTests.Throw(100, 215));
 		AIMemory m = new GameObject("memory").AddComponent<AIMemory>();
 		JsonUtility.FromJsonOverwrite(log.Split('\n').Single(l => l.StartsWith("{\"pathA\"")), m);
 		Vector3 rel = rock.returnRelativePosition(g.housePos);
@@ -163,7 +141,7 @@ public class AITests
 		AI ai = Venue(4).AI;
 		foreach (string c in occupied.Split(' ', StringSplitOptions.RemoveEmptyEntries)) (c[0] == 'A' ? ai.posGridA : ai.posGridB)[c[1] - '0'] = 1;
 		int[] found = null;
-		Log(() => found = Enumerable.Range(0, 40).Select(_ => (int)typeof(AI).GetMethod(method).Invoke(ai, new object[] { cell })).Distinct().OrderBy(n => n).ToArray());
+		TestGame.Printed(() => found = Enumerable.Range(0, 40).Select(_ => (int)typeof(AI).GetMethod(method).Invoke(ai, new object[] { cell })).Distinct().OrderBy(n => n).ToArray());
 		Assert.Equal(expected.Length == 0 ? new[] { -1 } : expected, found);
 	}
 
@@ -188,7 +166,7 @@ public class AITests
 		GameControlScript.scores[0] = score;
 		g.SpawnRock(aiTeam);
 		g.SpawnAimShootScriptOn(g.rocks[turn].transform.Find("rock"));
-		string log = Log(() => { System.Collections.IEnumerator think = ai.Think(); while (think.MoveNext()) { } });
+		string log = TestGame.Printed(() => { System.Collections.IEnumerator think = ai.Think(); while (think.MoveNext()) { } });
 		Assert.Contains("AI Decision: " + decision, log);
 		AIMemory m = kind == 'G' ? ai.AIMG : kind == 'N' ? ai.AIMN : ai.AIMT;
 		int k = Chosen(log);

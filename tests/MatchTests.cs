@@ -28,7 +28,6 @@ public class MatchTests
 		return rock;
 	}
 
-	static bool Drawn(string texture) { return Host.Draws.Any(d => d.Texture == texture); }
 
 	[Fact]
 	public void Job06_QuickMatchSetsUpThePresetsMatch()
@@ -139,13 +138,13 @@ public class MatchTests
 		Tap();
 		TestGame.Wait(0.5f);
 		Throw(15, rest: 8);
-		Assert.True(Drawn("FGZInfo"));
+		Assert.True(TestGame.Drawn("FGZInfo"));
 		Assert.True(guard.inTheGame);
 		Assert.Equal(guardAt.x, guard.transform.position.x, 2);
 		Assert.False(g.rocks[1].transform.Find("rock"));
 		Tap();
 		TestGame.Wait(3);
-		Assert.False(Drawn("FGZInfo"));
+		Assert.False(TestGame.Drawn("FGZInfo"));
 		Assert.Equal(2, g.currentTurn);
 	}
 
@@ -160,7 +159,7 @@ public class MatchTests
 		TestGame.Wait(0.5f);
 		Assert.Equal(sheet, GUIFunctions.sheetPxWidth);
 		Assert.Equal(new Rect(sheet, 25, width - sheet, height - 49), GameObject.Find("Main Camera").camera.pixelRect);
-		Assert.True(Drawn(overlay));
+		Assert.True(TestGame.Drawn(overlay));
 		GUIDraw turns = Host.Draws.Single(d => d.Text == "nmmmmm");
 		Assert.Equal(new Rect(width - 77, height - 19, 72, 20), turns.Rect);
 		Assert.Contains("9d", TestGame.Screen().Split('\n'));
@@ -176,11 +175,11 @@ public class MatchTests
 		TestGame.Click(20, 20);
 		TestGame.Wait(1.2f);
 		Assert.False(hud.on);
-		Assert.True(Drawn("ingameMenu"));
+		Assert.True(TestGame.Drawn("ingameMenu"));
 		TestGame.Click(150, 140);
 		TestGame.Wait(1.2f);
 		Assert.True(hud.on);
-		Assert.False(Drawn("ingameMenu"));
+		Assert.False(TestGame.Drawn("ingameMenu"));
 		TestGame.Click(20, 20);
 		TestGame.Wait(1.2f);
 		TestGame.Click(150, 340);

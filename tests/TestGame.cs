@@ -68,6 +68,19 @@ static class TestGame
 		return w.ToString();
 	}
 
+	// as the example's `add` does: a new inactive object, the component by name, its fields, then active
+	public static T Add<T>(string name, System.Action<T> set) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.active = false;
+		T c = (T)go.AddComponent(typeof(T).Name);
+		if (set != null) set(c);
+		go.active = true;
+		return c;
+	}
+
+	public static bool Drawn(string texture) { return Host.Draws.Any(d => d.Texture == texture); }
+
 	// the texts of the last frame's draws
 	public static string Screen() { return string.Join("\n", Host.Draws.Select(d => d.Text).Where(t => !string.IsNullOrEmpty(t))); }
 }

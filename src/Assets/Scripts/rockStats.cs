@@ -39,7 +39,7 @@ public class rockStats : MonoBehaviour {
 	}
 
 	public float returnDistance (Vector3 housePos) {
-		Vector3 relative = housePos - transform.position;
+		Vector3 relative = returnRelativePosition(housePos);
 		relative.y = 0;
 		return relative.magnitude;
 	}
