@@ -54,12 +54,24 @@ static class Program
 				break;
 			case "screen":
 				foreach (GUIDraw d in Host.Draws)
-					Console.WriteLine(string.Format(Inv, "{0} {1},{2} {3}x{4}{5}{6}", d.Kind, d.Rect.x, d.Rect.y, d.Rect.width, d.Rect.height,
-						string.IsNullOrEmpty(d.Text) ? "" : " \"" + d.Text.Replace("\n", "\\n") + "\"", d.Texture == null ? "" : " [" + d.Texture + "]"));
+					Console.WriteLine(string.Format(Inv, "{0} {1},{2} {3}x{4}{5}{6}{7}", d.Kind, d.Rect.x, d.Rect.y, d.Rect.width, d.Rect.height,
+						string.IsNullOrEmpty(d.Text) ? "" : " \"" + d.Text.Replace("\n", "\\n") + "\"", d.Texture == null ? "" : " [" + d.Texture + "]",
+						d.Alpha < 1 ? string.Format(Inv, " a={0:0.##}", d.Alpha) : ""));
+				foreach (GameObject go in Host.SceneObjects())
+				{
+					GUITexture t = go.GetComponent<GUITexture>();
+					if (t && t.enabled) Console.WriteLine("GUITexture " + go.name + " [" + (t.texture ? t.texture.name : "") + "]");
+				}
 				foreach (var line in Host.DrawGizmos()) Console.WriteLine("Gizmo " + line.from + " - " + line.to);
 				break;
 			case "load": Host.Load(a[1]); break;
 			case "add": Add(a); break;
+			case "enable":
+			case "disable":
+				GameObject target = Host.SceneObject(a[1]);
+				if (target == null) throw new ArgumentException("no object " + a[1]);
+				target.active = a[0] == "enable";
+				break;
 			case "objects":
 				foreach (GameObject go in Host.SceneObjects())
 				{
@@ -67,6 +79,9 @@ static class Program
 					rockStats r = go.GetComponent<rockStats>();
 					Console.WriteLine(string.Format(Inv, "{0} ({1:0.###}, {2:0.###}, {3:0.###}){4}", go.name, p.x, p.y, p.z,
 						r ? " team=" + r.team + " inTheGame=" + r.inTheGame + " inTheHouse=" + r.inTheHouse : ""));
+					AudioSource s = go.GetComponent<AudioSource>();
+					if (s) Console.WriteLine(string.Format(Inv, "  AudioSource clip={0} volume={1:0.##} playing={2} oneShot={3}",
+						s.clip ? s.clip.name : "none", s.volume, s.isPlaying, Host.LastOneShot(s) ? Host.LastOneShot(s).name : "none"));
 				}
 				break;
 			case "prefs":
@@ -76,11 +91,12 @@ static class Program
 		}
 	}
 
-	// as the inspector does: a new object with the component, its public fields set before it wakes
+	// as the inspector does: the component on the scene's active object NAME (or a new one), its public fields set before it wakes
 	static void Add(string[] a)
 	{
-		GameObject go = new GameObject(a[1]);
-		go.active = false;
+		for (int i = 3; i < a.Length; i++)
+			if (a[i].Split('=')[0] == "trial") throw new ArgumentException("the trial stays in force: trial can't be set");
+		GameObject go = GameObject.Find(a[1]) ?? new GameObject(a[1]);
 		Component c = go.AddComponent(a[2]);
 		if (c == null) throw new ArgumentException("no component " + a[2]);
 		for (int i = 3; i < a.Length; i++)
@@ -90,12 +106,30 @@ static class Program
 			if (f == null) throw new ArgumentException("no public field " + kv[0]);
 			Type t = f.FieldType;
 			object v;
-			if (t == typeof(GameObject)) v = GameObject.Find(kv[1]);
-			else if (typeof(Component).IsAssignableFrom(t)) v = GameObject.Find(kv[1]).GetComponent(t);
-			else if (t == typeof(string)) v = kv[1];
-			else v = Convert.ChangeType(kv[1], t, Inv);
+			if (t.IsArray)
+			{
+				string[] items = kv[1].Split(',');
+				Array array = Array.CreateInstance(t.GetElementType(), items.Length);
+				for (int j = 0; j < items.Length; j++) array.SetValue(Value(t.GetElementType(), items[j]), j);
+				v = array;
+			}
+			else v = Value(t, kv[1]);
 			f.SetValue(c, v);
 		}
-		go.active = true;
+	}
+
+	// a field's value from its text: a scene object, a texture under Resources, a vector, a string or a number
+	static object Value(Type t, string text)
+	{
+		if (t == typeof(GameObject)) return GameObject.Find(text);
+		if (typeof(Component).IsAssignableFrom(t)) return GameObject.Find(text).GetComponent(t);
+		if (typeof(Texture).IsAssignableFrom(t)) return Resources.Load(text, t);
+		if (t == typeof(Vector2) || t == typeof(Vector3))
+		{
+			string[] n = text.Split(',');
+			return t == typeof(Vector2) ? (object)new Vector2(F(n[0]), F(n[1])) : new Vector3(F(n[0]), F(n[1]), F(n[2]));
+		}
+		if (t == typeof(string)) return text;
+		return Convert.ChangeType(text, t, Inv);
 	}
 }

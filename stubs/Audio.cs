@@ -11,10 +11,11 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool loop;
 		bool playing;
+		internal AudioClip lastOneShot;   // read by the host (Host.LastOneShot)
 
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = clip != null; }
 		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
 	}
 }

@@ -80,7 +80,7 @@ namespace UnityEngine
 			Rect r = ToScreen(position);
 			if ((object)image == null && style != null) image = style.normal.background;
 			GUIRunner.Draws.Add(new GUIDraw {
-				Kind = kind, Rect = r, Text = text ?? "", Texture = (object)image != null ? image.name : null, Depth = depth });
+				Kind = kind, Rect = r, Text = text ?? "", Texture = (object)image != null ? image.name : null, Depth = depth, Alpha = color.a });
 			return r;
 		}
 

@@ -13,6 +13,7 @@ namespace UnityEngine
 		public string Text;
 		public string Texture; // Texture.name (content image or the style's background), null if none
 		public int Depth;
+		public float Alpha;    // GUI.color's alpha when it was drawn
 	}
 
 	internal static class GUIRunner

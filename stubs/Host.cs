@@ -64,6 +64,11 @@ namespace UnityEngine
 			return Gizmos.lines;
 		}
 
+		public static AudioClip LastOneShot(AudioSource source) { return source.lastOneShot; }
+
+		// The loaded scene's first object of that name, inactive ones included; null if none.
+		public static GameObject SceneObject(string name) { return Runtime.objects.FirstOrDefault(go => go.name == name); }
+
 		// Active objects of the loaded scene, each root followed by its children.
 		public static GameObject[] SceneObjects()
 		{
