@@ -222,6 +222,21 @@ public class MenuTests
 		Assert.Equal(new[] { 2, 1 }, new[] { PlayerPrefs.GetInt("turns1"), PlayerPrefs.GetInt("lastUsedPreset") });
 	}
 
+	// Back switches the menu off mid-fade: reopened, its fade carries on and ends instead of staying black
+	[Fact]
+	public void CustomMenuReopenedAfterBackShowsWithoutTheFade()
+	{
+		GUICustomMatchMenu custom = OpenCustomMenu();
+		TestGame.Click(20, 20);
+		TestGame.Wait(2);
+		Menu().gameObject.active = false;
+		custom.gameObject.active = true;
+		TestGame.Wait(1.2f);
+		Assert.True(TestGame.Drawn("customMatch"));
+		Assert.False(TestGame.Drawn("BlackBox"));
+		Assert.Null(custom.GetComponent<FadeFromBlackAndDestroyGameObject>());
+	}
+
 	// match type tournament: the venue goes to the tournament, venue 0 (random) as -1
 	[Theory]
 	[InlineData(0, 5)]

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 [System.Serializable]
 public class FadeFromBlackAndDestroyGameObject : MonoBehaviour {
@@ -18,27 +17,29 @@ public class FadeFromBlackAndDestroyGameObject : MonoBehaviour {
 	public int GUIDepth = -100;
 
 	private float currentOpacity;
+	private float elapsed;
 
 	public void Awake () {
 		if(positionRect.width == 0 && positionRect.height == 0) positionRect = new Rect(0, 0, Screen.width, Screen.height);
 		currentOpacity = startOpacity;
 	}
 
-	public IEnumerator Start () {
+	public void Start () {
 		if(!texture) texture = (Texture2D) Resources.Load("BlackBox", typeof(Texture2D));
-		yield return StartCoroutine(Fade(startOpacity, waitOpacity, lengthInSec));
-		yield return new WaitForSeconds(lengthWait);
-		yield return StartCoroutine(Fade(waitOpacity, endOpacity, lengthOutSec));
-		if(destroyGameObject) Destroy(gameObject);
-		else Destroy(this);
 	}
 
-	public IEnumerator Fade (float from, float to, float length) {
-		for(float t = 0f; t < length; t += Time.deltaTime) {
-			currentOpacity = Mathf.Lerp(from, to, t / length);
-			yield return null;
+	// driven by the time it has run while its object is active, so a fade switched off mid-way carries on when it is back
+	public void Update () {
+		elapsed += Time.deltaTime;
+		float outStart = lengthInSec + lengthWait;
+		if(elapsed < lengthInSec) currentOpacity = Mathf.Lerp(startOpacity, waitOpacity, elapsed / lengthInSec);
+		else if(elapsed < outStart) currentOpacity = waitOpacity;
+		else if(elapsed < outStart + lengthOutSec) currentOpacity = Mathf.Lerp(waitOpacity, endOpacity, (elapsed - outStart) / lengthOutSec);
+		else {
+			currentOpacity = endOpacity;
+			if(destroyGameObject) Destroy(gameObject);
+			else Destroy(this);
 		}
-		currentOpacity = to;
 	}
 
 	public void OnGUI () {
