@@ -4,6 +4,5 @@ namespace Boo.Lang.Runtime
 	public static class RuntimeServices
 	{
 		public static int NormalizeArrayIndex(System.Array array, int index) { return index < 0 ? index + array.Length : index; }
-		public static int NormalizeArrayIndex(System.Collections.IList list, int index) { return index < 0 ? index + list.Count : index; }
 	}
 }

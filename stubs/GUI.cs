@@ -9,9 +9,6 @@ namespace UnityEngine
 	{
 		public static readonly GUIContent none = new GUIContent();
 		public string text = "";
-		public Texture image;
-		public GUIContent() { }
-		public GUIContent(string text) { this.text = text; }
 	}
 
 	public static class GUIUtility
@@ -97,7 +94,7 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text, null, style); }
 		public static void Box(Rect position, string text) { Record("Box", position, text, null, skin.box); }
 		public static void Box(Rect position, string text, GUIStyle style) { Record("Box", position, text, null, style); }
-		public static void Box(Rect position, GUIContent content, GUIStyle style) { Record("Box", position, content.text, content.image, style); }
+		public static void Box(Rect position, GUIContent content, GUIStyle style) { Record("Box", position, content.text, null, style); }
 		public static bool Button(Rect position, string text) { return Button(position, text, skin.button); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(Record("Button", position, text, null, style)); }
 		public static bool Toggle(Rect position, bool value, string text) { return Clicked(Record("Toggle", position, text, null, skin.toggle)) ? !value : value; }

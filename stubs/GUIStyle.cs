@@ -7,7 +7,7 @@ namespace UnityEngine
 
 	public class RectOffset
 	{
-		public int left, right, top, bottom;
+		public int left, right;
 	}
 
 	public class GUIStyleState

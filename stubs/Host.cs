@@ -53,7 +53,6 @@ namespace UnityEngine
 		}
 
 		public static List<GUIDraw> Draws { get { return GUIRunner.Draws; } }
-		public static List<Exception> Errors { get { return Runtime.errors; } }   // exceptions the scripts threw (also written to stderr)
 		public static SortedDictionary<string, object> Prefs() { return PlayerPrefs.All(); }
 
 		// Calls OnDrawGizmos on the scene's active scripts and returns the lines they drew.

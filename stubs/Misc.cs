@@ -9,7 +9,6 @@ namespace UnityEngine
 		static System.Random rng = new System.Random(0);
 		internal static void Seed(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 

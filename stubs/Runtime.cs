@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	// What the physics step (S3) sees of the scene.
+	// What the physics step sees of the scene.
 	internal static class Engine
 	{
 		public static List<T> Active<T>() where T : Component
@@ -31,7 +31,6 @@ namespace UnityEngine
 		internal static int frame;
 		internal static int live;          // > 0 while the engine runs scripts: AddComponent wakes at once
 		internal static bool building;     // a scene builder runs: scripts are held
-		internal static List<Exception> errors = new List<Exception>();
 		static List<(Object obj, double at)> destroys = new List<(Object, double)>();
 		static readonly Dictionary<(Type, string), MethodInfo> lifecycle = new Dictionary<(Type, string), MethodInfo>();
 		static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
@@ -42,7 +41,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.Concat(prefabRoots).ToList())
 				foreach (GameObject g in go.Subtree().ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
-			objects.Clear(); prefabRoots.Clear(); scenes.Clear(); destroys.Clear(); errors.Clear();
+			objects.Clear(); prefabRoots.Clear(); scenes.Clear(); destroys.Clear();
 			loadedLevel = -1; loadedLevelName = ""; pendingLoad = null; frame = 0; live = 0; building = false;
 			Coroutines.Reset();
 		}
@@ -307,7 +306,6 @@ namespace UnityEngine
 
 		internal static void Report(Exception ex)
 		{
-			errors.Add(ex);
 			Console.Error.WriteLine(ex);
 		}
 
