@@ -190,6 +190,21 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void IngameMenuOpensTheGameGuideAndItsBackButtonReturnsToTheMenu()
+	{
+		QuickMatch(2, 1);
+		TestGame.Click(20, 20);
+		TestGame.Wait(1.2f);
+		TestGame.Click(150, 200);
+		TestGame.Wait(1.5f);
+		Assert.True(TestGame.Drawn("helpScreen0"));
+		TestGame.Click(160, 453);
+		TestGame.Wait(2.5f);
+		Assert.False(TestGame.Drawn("helpBackground"));
+		Assert.True(TestGame.Drawn("ingameMenu"));
+	}
+
+	[Fact]
 	public void Job17_ARoundIsSavedAndTheVenueContinuesIt()
 	{
 		QuickMatch(2, 2);

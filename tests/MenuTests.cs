@@ -22,11 +22,19 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void StartLoadsTheTrialVenueWithPreset3()
+	public void StartClicksFadesTheMusicOutAndLoadsTheTrialVenueWithPreset3()
 	{
 		TestGame.Start("curling_mainMenu", prefs: new[] { "version='120'", "lastUsedPreset=1", "venue3=1", "TournamentSlotScore3=2" });
+		AudioSource music = GameObject.Find("MusicController").audio;
 		TestGame.Click(160, 224);
-		TestGame.Wait(1.2f);
+		TestGame.Wait(0.4f);
+		Assert.Equal("click", Host.LastOneShot(GameObject.Find("AudioController").audio).name);
+		Assert.InRange(music.volume, 0.1f, 0.9f);
+		Assert.True(music.isPlaying);
+		TestGame.Wait(0.45f);
+		Assert.Equal(0f, music.volume);
+		Assert.False(music.isPlaying);
+		TestGame.Wait(0.35f);
 		Assert.Equal("curling_venice", Application.loadedLevelName);
 		Assert.Equal(3, PlayerPrefs.GetInt("lastUsedPreset"));
 		Assert.False(PlayerPrefs.HasKey("TournamentSlotScore3"));
