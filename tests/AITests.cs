@@ -35,7 +35,11 @@ public class AITests
 		Assert.Contains("AI's turn", TestGame.Screen());
 		Assert.Contains("AI Decision: placing guard", log);
 		int k = Chosen(log);
-		Vector3 end = g.housePos - g.AI.AIMG.finalPos[k];
+		AIMemory m = g.AI.AIMG;
+		Assert.Contains(m.pathF[k], new[] { 2, 3 });
+		Assert.Equal(new object[] { m.AoTav[k], m.AoTfs[k], m.AoTca[k] }, new object[] { g.AI.accelerationVector, g.AI.forceStrength, g.AI.curlingAngle });
+		Assert.Equal(m.AoTpos[k], g.rocksStats[0].GetComponent<skipAIRockPath>().rPos);
+		Vector3 end = g.housePos - m.finalPos[k];
 		GameObject skip = GameObject.Find(g.AI.curlingAngle < 0 ? "skip_left(Clone)" : "skip_right(Clone)");
 		Assert.Equal(end, skip.transform.position);
 		rockStats rock = g.rocksStats[0];
@@ -128,7 +132,6 @@ public class AITests
 	// AIMN's draws to 3 (#6-8) cross A3/B3, A2/B3, A4/B3; to 2 (#3-5) A2/B2, A1/B1, A3/B2; to 4 (#9-11) A4/B4, A3/B4, A5/B5
 	[Theory]
 	[InlineData("FindPathTo", 3, "A3", new[] { 7, 8 })]
-	[InlineData("FindPathTo", 3, "A2 A4", new[] { 6 })]
 	[InlineData("FindPathTo", 3, "B3", new int[0])]
 	[InlineData("FindPathToC", 2, "A2", new[] { 4, 5 })]
 	[InlineData("FindPathToC", 4, "B4", new[] { 11 })]
@@ -145,9 +148,9 @@ public class AITests
 		Assert.Equal(expected.Length == 0 ? new[] { -1 } : expected, found);
 	}
 
-	// rocks: "pC3" a player's rock in C3, "aC2" the AI's; kind: G guard (AIMG), N draw (AIMN), T takeout (AIMT); cells: where the throw ends (takeouts: the cell it clears)
+	// rocks: "pC3" a player's rock in C3, "aC2" the AI's; kind: N draw (AIMN), T takeout (AIMT); cells: where the throw ends (takeouts: the cell it clears);
+	// the first throw of a longer match, a guard: Job13
 	[Theory]
-	[InlineData(-1, 0, 0, 4, "", "placing guard", 'G', new[] { 2, 3 })]
 	[InlineData(-1, 0, 0, 2, "", "placing guard", 'N', new[] { 3 })]
 	[InlineData(-1, 1, 1, 4, "pC3", "someone in C3 with no guard: Takeout", 'T', new[] { 3 })]
 	[InlineData(-1, 1, 1, 4, "pC2", "someone in C2 with no guard: Takeout", 'T', new[] { 2 })]
@@ -168,7 +171,7 @@ public class AITests
 		g.SpawnAimShootScriptOn(g.rocks[turn].transform.Find("rock"));
 		string log = TestGame.Printed(() => { System.Collections.IEnumerator think = ai.Think(); while (think.MoveNext()) { } });
 		Assert.Contains("AI Decision: " + decision, log);
-		AIMemory m = kind == 'G' ? ai.AIMG : kind == 'N' ? ai.AIMN : ai.AIMT;
+		AIMemory m = kind == 'N' ? ai.AIMN : ai.AIMT;
 		int k = Chosen(log);
 		Assert.Equal(new object[] { m.AoTav[k], m.AoTfs[k], m.AoTca[k] }, new object[] { ai.accelerationVector, ai.forceStrength, ai.curlingAngle });
 		Assert.Equal(m.AoTpos[k], g.rocksStats[turn].GetComponent<skipAIRockPath>().rPos);

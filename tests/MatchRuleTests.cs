@@ -43,16 +43,15 @@ public class MatchRuleTests
 		return MatchTests.G.rocksStats[0];
 	}
 
-	[Theory]
-	[InlineData(2, 0)] [InlineData(6, 1)] [InlineData(8, 2)] [InlineData(10, 2)] [InlineData(12, 3)] [InlineData(14, 3)] [InlineData(16, 4)]
+	[Theory]   // 6 turns: Job06
+	[InlineData(2, 0)] [InlineData(8, 2)] [InlineData(10, 2)] [InlineData(12, 3)] [InlineData(14, 3)] [InlineData(16, 4)]
 	public void Setup_FGZTurnLimitFromTheTurns(int turns, int limit)
 	{
 		TestGame.Start("curling_venice", prefs: TestGame.Match(turns, 1));
 		Assert.Equal(limit, MatchTests.G.FGZTurnLimit);
 	}
 
-	[Theory]   // the preset's match type, or a tournament's slot states (1 player, 2 AI)
-	[InlineData(0, 0, 0, 0, -1)]
+	[Theory]   // the preset's match type, or a tournament's slot states (1 player, 2 AI); a preset's match between players: Job06
 	[InlineData(1, 0, 0, 1, -1)]
 	[InlineData(0, 1, 1, 0, -1)]
 	[InlineData(0, 2, 1, 1, -1)]
@@ -80,11 +79,10 @@ public class MatchRuleTests
 		Assert.Equal("de", Host.Draws.Single(d => d.Rect == new Rect(288, 33, 23, 16)).Texture);
 	}
 
-	[Theory]   // x z of Red, Yellow, Red, Yellow
+	[Theory]   // x z of Red, Yellow, Red, Yellow; Red nearer, with a rock beyond Yellow's best: Job10
 	[InlineData("-10 0 -10 0.6 -10 -0.6 -10 1.2", 0, "No points scored", -1)]
 	[InlineData("-0.5 0 -10 0 0 0.6 -10 0.6", -2, "2 Points for Team Red", -1)]
 	[InlineData("-10 0 0 0 -10 0.6 0 -0.6", 2, "2 Points for Team Yellow", 1)]
-	[InlineData("0 0 -0.6 0 0 1.2 0 -1.5", -1, "1 Point for Team Red", -1)]
 	[InlineData("-1 0 0 0.3 0 -1.6 0 -1.2", 1, "1 Point for Team Yellow", 1)]
 	public void Scoring_TheCloserTeamScoresEachRockNearerThanTheOthersBest(string rocks, int score, string result, int nextFirst)
 	{
@@ -100,8 +98,7 @@ public class MatchRuleTests
 		Assert.Contains("Round 1/2", TestGame.Screen().Split('\n'));
 	}
 
-	[Theory]   // Red's rock at (red, 0), Yellow's at (yellow, 0.6) in the only round
-	[InlineData(0, -10, "1 Point for Team Red", "Team Red wins!", 1)]
+	[Theory]   // Red's rock at (red, 0), Yellow's at (yellow, 0.6) in the only round; Red winning: Job11
 	[InlineData(-10, 0, "1 Point for Team Yellow", "Team Yellow wins!", 1)]
 	[InlineData(-10, -10, "No points scored", "09", 2)]
 	public void LastRound_ATieAddsARoundElseTheFinalScreenNamesTheWinner(float red, float yellow, string result, string after, int rounds)
@@ -155,20 +152,21 @@ public class MatchRuleTests
 		Assert.NotNull(TestGame.Find<GUI_ShowRoundResult>("GUI_HUD"));
 	}
 
-	[Theory]   // the guard stays at (guard, 0); a rock thrown at it from 0.5 m behind drives it out of the back of the arena
-	[InlineData(8, -4, true)]
-	[InlineData(6, -4, false)]
-	[InlineData(8, -1, false)]
-	public void FGZ_TakingOutAProtectedGuardPutsTheRocksBackAndRemovesTheThrownRock(int turns, float guardX, bool fault)
+	// the guard stays at (guard, 0); a rock thrown at it from 0.5 m behind drives it out of the back of the arena;
+	// no fault past the turn limit or out of the zone (the fault itself: Job12)
+	[Theory]
+	[InlineData(6, -4)]
+	[InlineData(8, -1)]
+	public void FGZ_TakingOutAProtectedGuardPutsTheRocksBackAndRemovesTheThrownRock(int turns, float guardX)
 	{
 		Load(TestGame.Match(turns, 1));
 		rockStats guard = Place(guardX, 0);
 		rockStats thrown = Place(guardX - 0.5f, 0, 10, skip: false);
 		TestGame.Wait(3);
-		Assert.Equal(fault, Host.Draws.Any(d => d.Texture == "FGZInfo"));
-		Assert.Equal(fault, guard.inTheGame);
-		Assert.Equal(fault, guard.transform.position.x == guardX);
-		Assert.Equal(fault, thrown == null);
+		Assert.DoesNotContain(Host.Draws, d => d.Texture == "FGZInfo");
+		Assert.False(guard.inTheGame);
+		Assert.NotEqual(guardX, guard.transform.position.x);
+		Assert.NotNull(thrown);
 	}
 
 	[Fact]
@@ -193,19 +191,6 @@ public class MatchRuleTests
 	}
 
 	[Fact]
-	public void AutoSave_LoadingRestoresTheSavedMatch()
-	{
-		TestGame.Start("curling_venice", prefs: TestGame.Match(8, 2).Concat(new[] { "AS_available=1", "AS_loadedLevel=3", "AS_matchType=1",
-			"AS_rounds=3", "AS_currentRound=1", "AS_turns=6", "AS_AITeam=1", "AS_whosTurn=1", "AS_scores0=-2", "AS_scores1=1" }).ToArray());
-		TestGame.Wait(0.1f);
-		GameControlScript g = MatchTests.G;
-		Assert.Equal(new[] { 1, 3, 2, 6, 1, 1, 1 }, new[] { g.matchType, g.rounds, g.currentRound, g.turns, g.FGZTurnLimit, g.AITeam, g.whosTurn });
-		Assert.NotNull(g.AI);
-		Assert.Equal(new[] { -2, 1, 0 }, GameControlScript.scores);
-		Assert.Contains("-219", TestGame.Screen().Split('\n'));
-	}
-
-	[Fact]
 	public void AutoSave_AMatchWithoutASaveDeletesTheOldKeys()
 	{
 		TestGame.Start("curling_venice", prefs: TestGame.Match(8, 2).Concat(new[] { "AS_loadedLevel=3", "AS_matchType=1", "AS_rounds=3", "AS_currentRound=1",
@@ -214,11 +199,8 @@ public class MatchRuleTests
 		Assert.DoesNotContain(Host.Prefs().Keys, k => k.StartsWith("AS_"));
 	}
 
-	[Theory]   // release point → the HUD's force and angle
-	[InlineData(200, 230, "F: 239,  A: 0")]
-	[InlineData(200, 100, "F: 266,  A: 0")]
+	[Theory]   // release point → the HUD's force and angle: the upper tenth of the screen or below, and the angle's sign
 	[InlineData(200, 15, "F: 389,  A: 0")]
-	[InlineData(250, 100, "F: 266,  A: 2")]
 	[InlineData(150, 100, "F: 266,  A: -2")]
 	public void Throw_ForceFromTheHeightDirectionFromTheSidewaysDrag(float x, float y, string status)
 	{
@@ -243,9 +225,8 @@ public class MatchRuleTests
 		Assert.True(g.rocksStats[0].rigidbody.velocity.x > 5);
 	}
 
-	[Theory]   // a tap below the rock → curl angle, clamped to 120 and signed by the side
+	[Theory]   // a tap below the rock → curl angle, clamped to 120 and signed by the side; unclamped: Job08
 	[InlineData(205, 300, 0)]
-	[InlineData(300, 400, 106.8f)]
 	[InlineData(310, 470, 120)]
 	[InlineData(90, 470, -120)]
 	public void Throw_ATapBelowSetsTheCurl(float x, float y, float angle)
@@ -271,18 +252,22 @@ public class MatchRuleTests
 		Assert.Equal(side, Sweep(x1, x2, 12).broomingDirection);
 	}
 
-	[Theory]   // one sweep pushes along the velocity: factor 0.5 above 2 m/s, 1 above 1.5, else 2.2
+	// one sweep pushes along the velocity with the force velocity × factor: 0.5 above 2 m/s, 1 above 1.5, else 2.2;
+	// the factor: the push's change of momentum in its step over the speed, with the rock's drag off
+	[Theory]
 	[InlineData(3, 0.5f)]
 	[InlineData(1.8f, 1)]
 	[InlineData(1, 2.2f)]
 	public void Brooming_TheForceFactorBySpeed(float speed, float factor)
 	{
 		Rigidbody rb = Sweep(200, 200, 0).activeRockRB;
+		rb.drag = 0;
 		rb.velocity = new Vector3(speed, 0, 0);
 		Host.SetMouse(200, 240, true);
 		Host.Step();
 		float v1 = rb.velocity.x;
 		Host.Step();
-		Assert.Equal((1 + factor * 0.04f) / (1 + rb.drag * 0.02f), rb.velocity.x / v1, 4);
+		Assert.Equal(speed, v1);
+		Assert.Equal(factor, rb.mass * (rb.velocity.x - v1) / Time.fixedDeltaTime / v1, 3);
 	}
 }

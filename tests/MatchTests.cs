@@ -5,10 +5,10 @@ using Xunit;
 // The venue scenes' user paths: one test per job (6-12, 15-18), played with the mouse.
 public class MatchTests
 {
-	// quick match from the main menu (venue 3, preset 3), start window tapped away: team Red's first rock is up
-	internal static GameControlScript QuickMatch(int turns, int rounds)
+	// quick match from the main menu (venue 3, preset 3), start window tapped away: team Red's first rock is up; more: prefs over the preset's
+	internal static GameControlScript QuickMatch(int turns, int rounds, params string[] more)
 	{
-		TestGame.Start("curling_mainMenu", prefs: TestGame.Match(turns, rounds));
+		TestGame.Start("curling_mainMenu", prefs: TestGame.Match(turns, rounds).Concat(more).ToArray());
 		TestGame.Click(150, 220);
 		TestGame.Wait(1.5f);
 		Tap();
@@ -32,10 +32,14 @@ public class MatchTests
 	[Fact]
 	public void Job06_QuickMatchSetsUpThePresetsMatch()
 	{
-		GameControlScript g = QuickMatch(6, 3);
+		// last used preset 1, preset 3's venue scotland, a tournament's score left: the trial plays preset 3 in its venue, venice
+		GameControlScript g = QuickMatch(6, 3, "lastUsedPreset=1", "venue3=1", "TournamentSlotScore3=2");
 		Assert.Equal("curling_venice", Application.loadedLevelName);
-		Assert.Equal(new[] { 6, 3, 0, 1 }, new[] { g.turns, g.rounds, g.matchType, g.FGZTurnLimit });
+		Assert.Equal(3, PlayerPrefs.GetInt("lastUsedPreset"));
+		Assert.False(PlayerPrefs.HasKey("TournamentSlotScore3"));
+		Assert.Equal(new[] { 6, 3, 0, 1, -1 }, new[] { g.turns, g.rounds, g.matchType, g.FGZTurnLimit, g.AITeam });
 		Assert.Null(g.AI);
+		Assert.Equal(new[] { "Red", "Yellow" }, g.teamNames);
 		Assert.Equal(-1, g.rocksStats[0].team);
 		Assert.StartsWith("RockRed", g.rocks[0].name);
 	}
@@ -65,6 +69,7 @@ public class MatchTests
 		rockStats rock = Throw(230, rest: 5);
 		curlingScript curl = rock.GetComponent<curlingScript>();
 		float before = curl.curlingAmount;
+		Assert.Equal(106.8f / 120, before, 2);
 		TestGame.Drag(150, 200, 250, 250, 2);
 		Assert.InRange(curl.curlingAmount, 0.01f, before * 0.8f);
 		TestGame.Wait(20);
@@ -98,8 +103,20 @@ public class MatchTests
 	[Fact]
 	public void Job10_TheRoundIsScoredAndItsResultShown()
 	{
-		GameControlScript g = QuickMatch(2, 2);
-		PlayRound();
+		GameControlScript g = QuickMatch(4, 2);
+		Throw(100);                          // Red, next to the button
+		Tap();
+		TestGame.Wait(0.5f);
+		Throw(120);                          // Yellow, 0.9 m short of it
+		Tap();
+		TestGame.Wait(0.5f);
+		rockStats aside = Throw(100, 250);   // Red, 1.3 m aside: in the house, but further than Yellow's rock
+		Tap();
+		TestGame.Wait(0.5f);
+		Throw(230);                          // Yellow, a guard short of the house
+		Tap();
+		TestGame.Wait(1);
+		Assert.True(aside.inTheHouse);
 		Assert.Equal(-1, GameControlScript.scores[0]);
 		Assert.Equal(-1, g.whosTurn);
 		string screen = TestGame.Screen();
@@ -119,6 +136,7 @@ public class MatchTests
 		TestGame.Wait(1.5f);
 		Assert.Contains("Team Red wins!", TestGame.Screen());
 		Assert.Equal(new[] { 2, 0 }, g.finalScore);
+		Assert.Equal(2, g.rounds);
 		Assert.Equal("Final Result: 2 - 0", GUI_HUD.statusText);
 		TestGame.Click(150, 450);
 		TestGame.Wait(0.5f);
@@ -193,27 +211,41 @@ public class MatchTests
 	public void Job17_ARoundIsSavedAndTheVenueContinuesIt()
 	{
 		QuickMatch(2, 2);
-		PlayRound();
+		Throw(15);    // Red, past the house and out
+		Tap();
+		TestGame.Wait(0.5f);
+		Throw(100);   // Yellow scores and throws first next round
+		Tap();
+		TestGame.Wait(1);
 		Tap();
 		TestGame.Wait(0.5f);
 		var p = Host.Prefs();
-		foreach (var kv in new[] { ("AS_available", 1), ("AS_loadedLevel", 3), ("AS_matchType", 0), ("AS_AITeam", -1), ("AS_currentRound", 0), ("AS_rounds", 2), ("AS_turns", 2), ("AS_whosTurn", -1), ("AS_scores0", -1) })
+		foreach (var kv in new[] { ("AS_available", 1), ("AS_loadedLevel", 3), ("AS_matchType", 0), ("AS_AITeam", -1), ("AS_currentRound", 0), ("AS_rounds", 2), ("AS_turns", 2), ("AS_whosTurn", 1), ("AS_scores0", 1) })
 			Assert.Equal(kv.Item2, p[kv.Item1]);
+		PlayerPrefs.SetInt("turns3", 6);   // the quick match's preset changed since: the saved match is continued
+		PlayerPrefs.SetInt("rounds3", 3);
+		PlayerPrefs.SetInt("matchType3", 1);
 		Host.Load("curling_venice");
 		TestGame.Wait(0.1f);
-		Assert.Equal(1, G.currentRound);
-		Assert.Equal(new[] { -1, 0 }, GameControlScript.scores);
-		Assert.Contains("-19", TestGame.Screen().Split('\n'));
+		GameControlScript g = G;
+		Assert.Equal(new[] { 0, 2, 1, 2, 0, 1 }, new[] { g.matchType, g.rounds, g.currentRound, g.turns, g.FGZTurnLimit, g.whosTurn });
+		Assert.Null(g.AI);
+		Assert.Equal(new[] { 1, 0 }, GameControlScript.scores);
+		Assert.Contains("19", TestGame.Screen().Split('\n'));
 	}
 
 	[Fact]
 	public void Job18_FadesAndSoundsOfTheVenue()
 	{
 		TestGame.Start("curling_venice", prefs: TestGame.Match(2, 1));
-		Assert.NotNull(GameObject.Find("FadeIn"));
+		FadeFromBlackAndDestroyGameObject fadeIn = TestGame.Find<FadeFromBlackAndDestroyGameObject>("FadeIn");
+		var opacity = typeof(FadeFromBlackAndDestroyGameObject).GetField("currentOpacity", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 		Assert.True(GameObject.Find("MusicController").audio.isPlaying);
-		TestGame.Wait(1.5f);
-		Assert.Null(GameObject.Find("FadeIn")); // 0.2 s black, 1 s fade
+		Assert.Equal(1f, (float)opacity.GetValue(fadeIn));   // 0.2 s black, then 1 s fade
+		TestGame.Wait(0.7f);
+		Assert.InRange((float)opacity.GetValue(fadeIn), 0.4f, 0.6f);
+		TestGame.Wait(0.8f);
+		Assert.Null(GameObject.Find("FadeIn"));
 		GUIDraw help = Host.Draws.Single(d => d.Texture == "starterHelp");
 		Assert.Equal(172f, help.Rect.x, 0);
 		Assert.Equal(342f, help.Rect.y, 0);

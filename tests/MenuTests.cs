@@ -22,17 +22,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void StartLoadsTheTrialVenueWithPreset3()
-	{
-		TestGame.Start("curling_mainMenu", prefs: new[] { "version='120'", "lastUsedPreset=1", "venue3=1", "TournamentSlotScore3=2" });
-		TestGame.Click(160, 224);
-		TestGame.Wait(1.2f);
-		Assert.Equal("curling_venice", Application.loadedLevelName);
-		Assert.Equal(3, PlayerPrefs.GetInt("lastUsedPreset"));
-		Assert.False(PlayerPrefs.HasKey("TournamentSlotScore3"));
-	}
-
-	[Fact]
 	public void FullVersionButtonOpensTheShopInTheTrial()
 	{
 		TestGame.Start("curling_mainMenu");
@@ -94,12 +83,10 @@ public class MenuTests
 	}
 
 	// a saved match (AS_available) would ask outside the trial; in the trial it doesn't, and it blocks the tournament question
-	[Theory]
-	[InlineData("version='120'")]
-	[InlineData("Tournament=3")]
-	public void SavedMatchDoesNotAskInTheTrial(string more)
+	[Fact]
+	public void SavedMatchDoesNotAskInTheTrial()
 	{
-		TestGame.Start("curling_mainMenu", prefs: new[] { "version='120'", "AS_available=1", "AS_loadedLevel=2", more });
+		TestGame.Start("curling_mainMenu", prefs: new[] { "version='120'", "AS_available=1", "AS_loadedLevel=2", "Tournament=3" });
 		TestGame.Wait(0.5f);
 		Assert.False(Menu().alertWaiting);
 		Assert.DoesNotContain("Continue Saved Game?", TestGame.Screen());
@@ -173,11 +160,9 @@ public class MenuTests
 	}
 
 	// preset 0 of the first start: rounds 2, turns 12; taps at y 370
+	// (rounds on their scale, the most rounds and the fewest turns: CustomMenuPlaysTheChosenPresetAndVenue, CustomMenuSavesPresetsOnSwitchingAndLeaving)
 	[Theory]
 	[InlineData(10, 1, 12)]
-	[InlineData(90, 5, 12)]
-	[InlineData(140, 8, 12)]
-	[InlineData(175, 2, 2)]
 	[InlineData(250, 2, 10)]
 	[InlineData(305, 2, 16)]
 	public void CustomMenuSetsRoundsAndTurnsByTouch(float x, int rounds, int turns)

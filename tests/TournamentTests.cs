@@ -23,7 +23,7 @@ public class TournamentTests
 	[Fact]
 	public void AIMatchesArePlayedUntilThePlayersMatchLoads()
 	{
-		GUITournamentMenu t = Load("");
+		GUITournamentMenu t = Load("", "TournamentFinale=1");   // a flag left from a finale: this match is none
 		for (int i = 0; i < 3; i++) Next();
 		Assert.Equal(3, t.nextMatch);
 		Assert.Contains(t.slotCountryName[12] + " -vs- " + t.slotCountryName[13], TestGame.Screen());
@@ -32,50 +32,46 @@ public class TournamentTests
 		Assert.Equal("curling_apollo", Application.loadedLevelName);     // Tournament=5 from the first start
 		Assert.Equal(new[] { 12, 13, 1 }, new[] { "TournamentOponent1Slot", "TournamentOponent2Slot", "TournamentSlotState12" }.Select(k => PlayerPrefs.GetInt(k)));
 		Assert.NotEqual(PlayerPrefs.GetInt("TournamentSlotScore0"), PlayerPrefs.GetInt("TournamentSlotScore1"));
+		Assert.False(PlayerPrefs.HasKey("TournamentFinale"));
 	}
 
-	[Theory]
-	[InlineData(-1, -1, 0, 0, 1)]     // no one entered: nothing to play
-	[InlineData(2, 1, 0, 0, 0)]       // equal scores of entered teams: still to play
-	[InlineData(2, 1, 3, 1, 1)]
-	[InlineData(2, 1, 1, 3, 2)]
-	public void WinnerOfAPairing(int state0, int state1, int score0, int score1, int winner)
+	// no one entered: nothing to play (the winner by the scores: TreeIsFilledFromTheScores)
+	[Fact]
+	public void WinnerOfAPairing()
 	{
 		GUITournamentMenu t = Load("");
-		t.slotState[0] = state0; t.slotState[1] = state1;
-		t.slotScore[0] = score0; t.slotScore[1] = score1;
-		Assert.Equal(winner, t.DetermineWinner(0, 1));
+		t.slotState[0] = -1; t.slotState[1] = -1;
+		t.slotScore[0] = 0; t.slotScore[1] = 0;
+		Assert.Equal(1, t.DetermineWinner(0, 1));
 	}
 
+	// match 3: AIMatchesArePlayedUntilThePlayersMatchLoads; the final: PlayersFinaleIsFlagged; the end: AllAITournamentEndsWithoutDrawsAndIsDeleted
 	[Theory]
 	[InlineData("", 0)]
 	[InlineData("0", 1)]
 	[InlineData("0 3", 2)]
-	[InlineData("0 3 11", 3)]
 	[InlineData("0 3 11 12", 4)]
 	[InlineData("0 3 11 12 5", 5)]
-	[InlineData("0 3 11 12 5 9", 6)]
-	[InlineData("0 3 11 12 5 9 7", 7)]
 	public void NextMatchesGoRoundByRound(string won, int next)
 	{
 		GUITournamentMenu t = Load(won);
 		Assert.Equal(next, t.nextMatch);
-		Vector2 expected = next < 7 ? new Vector2(Pairs[next][0], Pairs[next][1]) : new Vector2(-1, -1);
-		Assert.Equal(expected, t.nextMatchOponents);
+		Assert.Equal(new Vector2(Pairs[next][0], Pairs[next][1]), t.nextMatchOponents);
 	}
 
-	// a restored tournament fills the next slot with the winner's country and state (the player in 1 here)
+	// a restored tournament fills the next slot with the winner's country and state (the player in 1 here); the pairing's winner: 1, 2, or 0 still to play
 	[Theory]
-	[InlineData(3, 1, "de", 2)]
-	[InlineData(1, 3, "fr", 1)]
-	[InlineData(2, 2, "", 0)]
-	public void TreeIsFilledFromTheScores(int score0, int score1, string country, int state)
+	[InlineData(3, 1, "de", 2, 1)]
+	[InlineData(1, 3, "fr", 1, 2)]
+	[InlineData(2, 2, "", 0, 0)]
+	public void TreeIsFilledFromTheScores(int score0, int score1, string country, int state, int winner)
 	{
 		GUITournamentMenu t = Load("", "TournamentSlotCountry0='de'", "TournamentSlotCountry1='fr'", "TournamentSlotState1=1",
 			"TournamentSlotScore0=" + score0, "TournamentSlotScore1=" + score1);
 		Assert.True(t.locked);
 		Assert.Equal(country, t.slotCountry[4]);
 		Assert.Equal(state, t.slotState[4]);
+		Assert.Equal(winner, t.DetermineWinner(0, 1));
 	}
 
 	// random countries never repeat; picking a country in use closes the slot that held it
@@ -126,16 +122,14 @@ public class TournamentTests
 		Assert.Equal(1, t.nextMatch);
 	}
 
-	[Theory]
-	[InlineData("0 3 11", 0)]
-	[InlineData("0 3 11 12 4 9", 1)]
-	public void PlayersFinaleIsFlagged(string won, int finale)
+	[Fact]
+	public void PlayersFinaleIsFlagged()
 	{
-		Load(won, "TournamentFinale=1");
+		Load("0 3 11 12 4 9");
 		Next();
 		TestGame.Wait(0.6f);
 		Assert.Equal("curling_apollo", Application.loadedLevelName);
-		Assert.Equal(finale, PlayerPrefs.GetInt("TournamentFinale", 0));
+		Assert.Equal(new[] { 6, 7, 1 }, new[] { "TournamentOponent1Slot", "TournamentOponent2Slot", "TournamentFinale" }.Select(k => PlayerPrefs.GetInt(k)));
 	}
 
 	// with AI in every slot no match ends in a draw; the finished tournament is deleted and the main menu loads
@@ -146,6 +140,7 @@ public class TournamentTests
 		for (int i = 0; i < 7; i++) Next();
 		Assert.All(Pairs, p => Assert.NotEqual(t.slotScore[p[0]], t.slotScore[p[1]]));
 		Assert.Equal(7, t.nextMatch);
+		Assert.Equal(new Vector2(-1, -1), t.nextMatchOponents);
 		Assert.Contains(t.slotScore[6] + " : " + t.slotScore[7], TestGame.Screen());
 		Next();
 		TestGame.Wait(1);
