@@ -68,7 +68,7 @@ static class TestGame
 		return w.ToString();
 	}
 
-	// as the example's `add` does: a new inactive object, the component by name, its fields, then active
+	// as the example's `add` does for a new object: the component by name, its fields set before it wakes
 	public static T Add<T>(string name, System.Action<T> set) where T : Component
 	{
 		GameObject go = new GameObject(name);
