@@ -80,8 +80,10 @@ static class Program
 					Console.WriteLine(string.Format(Inv, "{0} ({1:0.###}, {2:0.###}, {3:0.###}){4}", go.name, p.x, p.y, p.z,
 						r ? " team=" + r.team + " inTheGame=" + r.inTheGame + " inTheHouse=" + r.inTheHouse : ""));
 					AudioSource s = go.GetComponent<AudioSource>();
-					if (s) Console.WriteLine(string.Format(Inv, "  AudioSource clip={0} volume={1:0.##} playing={2} oneShot={3}",
-						s.clip ? s.clip.name : "none", s.volume, s.isPlaying, Host.LastOneShot(s) ? Host.LastOneShot(s).name : "none"));
+					if (!s) continue;
+					AudioClip shot = Host.LastOneShot(s);
+					Console.WriteLine(string.Format(Inv, "  AudioSource clip={0} volume={1:0.##} playing={2} oneShot={3}",
+						s.clip ? s.clip.name : "none", s.volume, s.isPlaying, shot ? shot.name : "none"));
 				}
 				break;
 			case "prefs":

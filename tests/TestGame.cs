@@ -71,11 +71,8 @@ static class TestGame
 	// as the example's `add` does for a new object: the component by name, its fields set before it wakes
 	public static T Add<T>(string name, System.Action<T> set) where T : Component
 	{
-		GameObject go = new GameObject(name);
-		go.active = false;
-		T c = (T)go.AddComponent(typeof(T).Name);
+		T c = (T)new GameObject(name).AddComponent(typeof(T).Name);
 		if (set != null) set(c);
-		go.active = true;
 		return c;
 	}
 
