@@ -227,7 +227,7 @@ public class GUICustomMatchMenu : MonoBehaviour
 			//Generate Random Venue
 			if(randomVenue == true)
 			{
-				venue = UnityEngine.Random.Range(1, 5);
+				venue = UnityEngine.Random.Range(1, 6);
 			}
 			
 			//Check which curling hall to load
@@ -492,7 +492,7 @@ public class GUICustomMatchMenu : MonoBehaviour
 	
 	public void OnGUI()
 	{
-		if(Screen.width != 320)
+		if(Screen.height > 480 || Screen.width > 320)
 			GUI.BeginGroup ( new Rect(Screen.width/2 - 160 , Screen.height/2 - 240 , 320 , 480 ));
 			
 		//Draw Background
@@ -631,7 +631,7 @@ public class GUICustomMatchMenu : MonoBehaviour
 			AudioController.instance.PlaySound(0);
 		}
 		
-		if(Screen.width != 320)
+		if(Screen.height > 480 || Screen.width > 320)
 			GUI.EndGroup ();
 	}
 	

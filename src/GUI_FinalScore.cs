@@ -98,7 +98,7 @@ public class GUI_FinalScore : MonoBehaviour
             GUI.Label(new Rect (0,65,320,30),winnerString,myStyle);
             
 
-            if (GUI.Button (new Rect (88,436,142,35), "", mySkin.GetStyle("ButtonSmallOnlyHighlight")))
+            if (GUI.Button (new Rect (88,436,142,35), "", mySkin.GetStyle("ButtonSmallOnlyHighlight")) && playButtonState != 2)
             {
                 playButtonState = 2;
                 AudioController.instance.PlaySound(0);

@@ -61,6 +61,7 @@ public class GUI_HUD : MonoBehaviour
                 mytexture = (Texture2D)Resources.Load("GUI_overlay", typeof(Texture2D));
             }
             
+            fullscreen = false;
             screenRes = new Vector2(Screen.width, Screen.height);
             GUIFunctions.sheetPxWidth = 80;
             GUIFunctions.mainCamRect = Camera.main.pixelRect;
@@ -229,7 +230,7 @@ public class GUI_HUD : MonoBehaviour
     public void FixedUpdate()
     {
         if( Screen.width != screenRes.x || Screen.height != screenRes.y) //change of Screenresolution
-            ChangeScreenSetup();
+            Awake();
     }
 
     public void OnGUI()
@@ -262,8 +263,11 @@ public class GUI_HUD : MonoBehaviour
             if(buttonHover == 1)
                 GUI.DrawTexture(new Rect(0,0,31,24), menuButtonHover, ScaleMode.StretchToFill, true);
                 
-            if(GUI.Button(new Rect(0,0,50,50), "", mySkin.GetStyle("ButtonInvisible")))
+            if(GUI.Button(new Rect(0,0,50,50), "", mySkin.GetStyle("ButtonInvisible")) && buttonPressed == 0)
+            {
+                buttonPressed = 1;
                 StartCoroutine(SpawnIngameMenu());
+            }
 
             if(debugText != null)
             {

@@ -24,10 +24,12 @@ public class fps : MonoBehaviour {
 		timeleft=updateInterval;
 	}
 	public void OnGUI () {
-	    timeleft -= Time.deltaTime;
-		accum += Time.timeScale/Time.deltaTime;
+		if (Event.current.type == EventType.Repaint) {
+		    timeleft -= Time.deltaTime;
+			accum += Time.timeScale/Time.deltaTime;
 
-		frames=frames+1;
+			frames=frames+1;
+		}
 
 		if (timeleft <= 0.0) {
 			fpsstring = string.Empty+(accum/frames).ToString("f2");

@@ -200,7 +200,7 @@ public class MatchRuleTests
 	}
 
 	[Theory]   // release point → the HUD's force and angle: the upper tenth of the screen or below, and the angle's sign
-	[InlineData(200, 15, "F: 389,  A: 0")]
+	[InlineData(200, 15, "F: 383,  A: 0")]
 	[InlineData(150, 100, "F: 266,  A: -2")]
 	public void Throw_ForceFromTheHeightDirectionFromTheSidewaysDrag(float x, float y, string status)
 	{

@@ -214,12 +214,16 @@ public class MatchTests
 		TestGame.Click(20, 20);
 		TestGame.Wait(1.2f);
 		TestGame.Click(150, 200);
+		TestGame.Click(150, 200);   // pressed again during the fade: still one guide
 		TestGame.Wait(1.5f);
-		Assert.True(TestGame.Drawn("helpScreen0"));
+		Assert.Single(Host.Draws, d => d.Texture == "helpScreen0");
 		TestGame.Click(160, 453);
 		TestGame.Wait(2.5f);
 		Assert.False(TestGame.Drawn("helpBackground"));
 		Assert.True(TestGame.Drawn("ingameMenu"));
+		TestGame.Click(150, 140);
+		TestGame.Wait(1.2f);
+		Assert.True(TestGame.Find<GUI_HUD>("GUI_HUD").on);
 	}
 
 	[Fact]

@@ -380,10 +380,10 @@ public class AI : MonoBehaviour
 				for (int i=0; i<=6; i++)
 				{
 					if (posGridA[i] > 0)
-						if (onBedge < posGridA[i])
+						if (posGridA[i] % 10 > 0)
 					if (onBedge != 3 ) onBedge = i;
 					if (posGridA[i] > 9)
-						if (onBedge < posGridA[i])
+						if (posGridA[i] % 10 > 0)
 					if (onBedge != 3 ) onBedge = i;
 				}
 				
@@ -671,7 +671,7 @@ public class AI : MonoBehaviour
 	{
 		
 		// pick random throw to make this more diverse
-		if (ranNum == -1) ranNum = Random.Range(0,AIMG.AoTav.Length -1);
+		if (ranNum == -1) ranNum = Random.Range(0,AIMG.AoTav.Length);
 		
 		print ("AI chose throw Guard #" + ranNum);
 		// find values for this exact throw
@@ -704,7 +704,7 @@ public class AI : MonoBehaviour
 	public void PrepareNormal(int ranNum)
 	{
 		// pick random throw to make this more diverse
-		if (ranNum == -1) ranNum = Random.Range(0,AIMN.AoTav.Length -1);
+		if (ranNum == -1) ranNum = Random.Range(0,AIMN.AoTav.Length);
 		
 		print ("AI chose throw #" + ranNum);
 		// find values for this exact throw
@@ -737,7 +737,7 @@ public class AI : MonoBehaviour
 	public void PrepareTakeout(int ranNum)
 	{
 		// pick random throw to make this more diverse
-		if (ranNum == -1) ranNum = Random.Range(0, AIMT.AoTav.Length -1);
+		if (ranNum == -1) ranNum = Random.Range(0, AIMT.AoTav.Length);
 		
 		print ("AI chose throw #" + ranNum);
 		// find values for this exact throw

@@ -433,7 +433,7 @@ public class GameControlScript : MonoBehaviour {
 			foreach (GameObject tf in rocks) {
 				if(tf){
 					tempRock = tf.transform.Find("rock");
-					if(tempRock) currentRock = (rockStats) tempRock.GetComponent("rockStats");
+					currentRock = tempRock ? (rockStats) tempRock.GetComponent("rockStats") : null;
 					if(currentRock && currentRock.inTheGame) {
 					
 					rockPositions.Add(currentRock.returnRelativePosition(housePos));
@@ -771,6 +771,7 @@ public class GameControlScript : MonoBehaviour {
 					
 					case 7:
 						AutoSaveDeleteAll();
+						waiting = true;
 						StartCoroutine(ReturnToMainMenu());
 						currentTurn += 1;
 					break;

@@ -133,7 +133,7 @@ public class addForceOnTouch : MonoBehaviour {
 			if(!AIControlled) {
 				// magic numbers to create progressive length of controlStick based on screen real estate
 				if(touchPosY-Screen.height*0.5f > Screen.height*0.4f) { 
-					forceStrength = Mathf.Lerp(ForceStrengthMark2, ForceStrengthMark3, (touchPosY-Screen.height*0.85f)/(Screen.height*0.13f));
+					forceStrength = Mathf.Lerp(ForceStrengthMark2, ForceStrengthMark3, (touchPosY-Screen.height*0.9f)/(Screen.height*0.08f));
 					print((touchPosY-(Screen.height-0.85f))+" "+forceStrength);
 				} else {
 					forceStrength = Mathf.Lerp(ForceStrengthMark1, ForceStrengthMark2, (touchPosY-Screen.height*0.5f)/(Screen.height*0.4f));

@@ -176,7 +176,8 @@ public class GUITournamentMenu : MonoBehaviour {
 	public void CloseSlot(int id) {
 		slotState[id] = -1;
 		slotFlag[id] = LoadFlag("none") as Texture2D;
-		slotCountry[id] = "No one";
+		slotCountry[id] = string.Empty;
+		slotCountryName[id] = "No one";
 	}
 	
 	public bool CheckIfUnique(int id) {
@@ -399,7 +400,7 @@ public class GUITournamentMenu : MonoBehaviour {
 				
 				if (loadLevel < 0) {
 					//generate random
-					loadLevel = Random.Range(1,5);
+					loadLevel = Random.Range(1,6);
 				}
 					
 				// load the level dude!
@@ -475,7 +476,7 @@ public class GUITournamentMenu : MonoBehaviour {
 	
 	public void OnGUI () {
 		GUI.depth = 0;
-		if (Screen.width != 320)
+		if (Screen.width > 320 || Screen.height > 480)
 			GUI.BeginGroup(new Rect(Screen.width/2 - 320/2, Screen.height/2 - 480/2, 320, 480));
 		GUI.skin = mySkin;
 		
@@ -586,7 +587,7 @@ public class GUITournamentMenu : MonoBehaviour {
 		}
 		
 		
-		if (Screen.width != 320)
+		if (Screen.width > 320 || Screen.height > 480)
 			GUI.EndGroup();
 	}// OnGUI
 	

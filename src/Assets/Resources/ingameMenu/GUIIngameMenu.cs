@@ -129,24 +129,24 @@ public class GUIIngameMenu : MonoBehaviour
 	public void OnGUI()
 	{
 		GUI.depth = GUIDepth;
-		if (Screen.width != 320)
+		if (Screen.width != 320 || Screen.height != 480)
 		{
 			GUI.BeginGroup(new Rect((float)(Screen.width / 2 - 160), (float)(Screen.height / 2 - 240), 320f, 480f));
 		}
 		GUI.DrawTexture(new Rect(0f, 0f, 320f, 480f), backgroundImage);
-		if (GUI.Button(new Rect(37f, 114f, 253f, 61f), string.Empty, mySkin.GetStyle("ButtonOnlyHighlight")))
+		if (GUI.Button(new Rect(37f, 114f, 253f, 61f), string.Empty, mySkin.GetStyle("ButtonOnlyHighlight")) && buttonPressed == 0)
 		{
 			buttonPressed = 1;
 		}
-		if (GUI.Button(new Rect(37f, 172f, 253f, 61f), string.Empty, mySkin.GetStyle("ButtonOnlyHighlight")))
+		if (GUI.Button(new Rect(37f, 172f, 253f, 61f), string.Empty, mySkin.GetStyle("ButtonOnlyHighlight")) && buttonPressed == 0)
 		{
 			buttonPressed = 2;
 		}
-		if (GUI.Button(new Rect(37f, 310f, 253f, 61f), string.Empty, mySkin.GetStyle("ButtonOnlyHighlight")))
+		if (GUI.Button(new Rect(37f, 310f, 253f, 61f), string.Empty, mySkin.GetStyle("ButtonOnlyHighlight")) && buttonPressed == 0)
 		{
 			buttonPressed = 3;
 		}
-		if (Screen.width != 320)
+		if (Screen.width != 320 || Screen.height != 480)
 		{
 			GUI.EndGroup();
 		}

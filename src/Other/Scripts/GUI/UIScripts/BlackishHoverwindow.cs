@@ -151,6 +151,7 @@ public class BlackishHoverwindow : MonoBehaviour
 			if (currentAlpha >= 1f)
 			{
 				currentAlpha = 1f;
+				startTime += fadeInDuration;
 				fadeInDuration = 0f;
 			}
 		}
