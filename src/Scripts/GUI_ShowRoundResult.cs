@@ -18,6 +18,7 @@ public class GUI_ShowRoundResult : MonoBehaviour
 	public bool alldone;
 	public bool finalScore;
 	public bool roundScoreShown;
+	private bool tapped;
 	public GUI_ShowRoundResult()
 	{
 		this.teamTex = new Texture2D[3];
@@ -137,8 +138,9 @@ public class GUI_ShowRoundResult : MonoBehaviour
 
 	public virtual void  Update()
 	{
-		if (Input.GetMouseButtonUp(0))
+		if (Input.GetMouseButtonUp(0) && !this.tapped)
 		{
+			this.tapped = true;
 			StartCoroutine_Auto(this.ScoreShown());
 		}
 	}
