@@ -252,6 +252,12 @@ public class GUICustomMatchMenu : MonoBehaviour
 			{
 				Application.LoadLevel ( "curling_apollo" );
 			}
+			
+			//the preset keeps its random venue
+			if(randomVenue == true)
+			{
+				venue = 0;
+			}
 		}
 		
 		yield return null;

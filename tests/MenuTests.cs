@@ -237,6 +237,18 @@ public class MenuTests
 		Assert.Null(custom.GetComponent<FadeFromBlackAndDestroyGameObject>());
 	}
 
+	// the quick match preset's random venue: a venue loads, the preset stays random
+	[Fact]
+	public void CustomMenuPlaysARandomVenueAndKeepsItRandom()
+	{
+		OpenCustomMenu();
+		TestGame.Click(260, 30);
+		TestGame.Click(160, 438);
+		TestGame.Wait(1.5f);
+		Assert.InRange(Application.loadedLevel, 1, 5);
+		Assert.Equal(0, PlayerPrefs.GetInt("venue3"));
+	}
+
 	// match type tournament: the venue goes to the tournament, venue 0 (random) as -1
 	[Theory]
 	[InlineData(0, 5)]

@@ -35,6 +35,17 @@ public class TournamentTests
 		Assert.False(PlayerPrefs.HasKey("TournamentFinale"));
 	}
 
+	// tapped while a restored tournament's tree is still filling: the match the tree gives is played
+	[Fact]
+	public void RestoredTournamentTappedEarlyWaitsForItsTree()
+	{
+		TestGame.Start("curling_tournament", prefs: new[] { "TournamentSlotState0=1", "TournamentSlotState1=2" });
+		TestGame.Wait(0.3f);
+		Next();
+		TestGame.Wait(0.6f);
+		Assert.Equal(new[] { 0, 1 }, new[] { "TournamentOponent1Slot", "TournamentOponent2Slot" }.Select(k => PlayerPrefs.GetInt(k)));
+	}
+
 	// no one entered: nothing to play (the winner by the scores: TreeIsFilledFromTheScores)
 	[Fact]
 	public void WinnerOfAPairing()
@@ -92,6 +103,9 @@ public class TournamentTests
 		TestGame.Click(160, 454);
 		Assert.Equal(t.countries[flag], t.slotCountry[0]);
 		Assert.Equal(-1, t.slotState[1]);
+		TestGame.Click(64, 110);      // a slot of the next round, confirmed as it is: no country, none closed
+		TestGame.Click(160, 454);
+		Assert.Equal(new[] { "", t.countries[flag] }, new[] { t.slotCountry[4], t.slotCountry[0] });
 	}
 
 	// a filled slot empties the slots that feed it and makes its own match open again

@@ -346,6 +346,9 @@ public class GUITournamentMenu : MonoBehaviour {
 	
 	public IEnumerator CommenceTournament() {
 		print("CommenceTournament");
+		// wait until Start has filled the tree and found the next match
+		while (nextMatchOponents == Vector2.zero)
+			yield return null;
 		// determine the next match
 		if (!locked)
 			nextMatch = DetermineNextMatch();
@@ -559,7 +562,7 @@ public class GUITournamentMenu : MonoBehaviour {
 					AudioController.PlaySound(0);
 					selectButtonState = 0;
 					// set the flag?
-					if (subPhase == -1) displayFlag = -1;
+					if (subPhase < 1) displayFlag = -1;
 					FillSlot(currentSlot, displayFlag, subPhase);
 					CheckIfUnique(currentSlot, true);
 					
