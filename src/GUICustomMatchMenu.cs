@@ -173,15 +173,15 @@ public class GUICustomMatchMenu : MonoBehaviour
 	
 	public void SpawnFade( GameObject target , bool destroyGameObjectOrNot ,  float lengthIn , float lengthOut)
 	{
-		FadeFromBlackAndDestroyGameObject tempFade = target.AddComponent<FadeFromBlackAndDestroyGameObject>();
+		FadeFromBlackAndDestroyGameObject fade = target.AddComponent<FadeFromBlackAndDestroyGameObject>();
 		
-		tempFade .startOpacity  = 0;
-		tempFade .waitOpacity   = 1;
-		tempFade .endOpacity    = 0;
-		tempFade .lengthInSec   = lengthIn;
-		tempFade .lengthWait    = 0.1f;
-		tempFade .lengthOutSec  = lengthOut;
-		tempFade .destroyGameObject  = destroyGameObjectOrNot;
+		fade .startOpacity  = 0;
+		fade .waitOpacity   = 1;
+		fade .endOpacity    = 0;
+		fade .lengthInSec   = lengthIn;
+		fade .lengthWait    = 0.1f;
+		fade .lengthOutSec  = lengthOut;
+		fade .destroyGameObject  = destroyGameObjectOrNot;
 	}
 	
 	
@@ -346,7 +346,7 @@ public class GUICustomMatchMenu : MonoBehaviour
 				if(Input.GetMouseButtonDown(0))
 				{
 					mStartPos = pointer;
-					venueImageXTouchStartPos = pointer.x + (venueImageXPos * -1);
+					venueImageXTouchStartPos = pointer.x + (-venueImageXPos);
 				}
 				
 				//move menu with the touch
@@ -409,7 +409,7 @@ public class GUICustomMatchMenu : MonoBehaviour
 				if(Input.GetMouseButtonDown(0))
 				{
 					mStartPos = pointer;
-					matchTypeImageXTouchStartPos = pointer.x + (matchTypeImageXPos * -1);
+					matchTypeImageXTouchStartPos = pointer.x + (-matchTypeImageXPos);
 				}
 				
 				//move menu with the touch
