@@ -275,9 +275,8 @@ public class GUI_HUD : MonoBehaviour
                 GUI.Label(new Rect(Screen.width-200,3,190,20),debugText,style);
             }
 
-            float alpha = 1.0f;
             Color c = GUI.color;
-            c.a = alpha;
+            c.a = 1.0f;
 
             GUI.color = c;
 
