@@ -116,29 +116,29 @@ public class GUITournamentMenu : MonoBehaviour {
 	public IEnumerator CalculateAndFillTree() {
 		
 		for (var i = 0; i < slotState.Length; i++) {
-			var outChk = i;
+			var slot = i;
 			if (i > 6)
-				outChk = 6 + Mathf.Abs (i - slotState.Length);
+				slot = 6 + Mathf.Abs (i - slotState.Length);
 			
-			if (slotState[outChk] < 0 && slotState[slotOponent[outChk]] < 0) {
+			if (slotState[slot] < 0 && slotState[slotOponent[slot]] < 0) {
 				yield return null;
 				continue;
 			}
-			if (slotScore[outChk] > slotScore[slotOponent[outChk]]) {
-				if (slotParent[outChk] >= 0) {
-					slotCountry[slotParent[outChk]] = slotCountry[outChk];
-					slotCountryName[slotParent[outChk]] = slotCountryName[outChk];
-					slotState[slotParent[outChk]] = slotState[outChk];
+			if (slotScore[slot] > slotScore[slotOponent[slot]]) {
+				if (slotParent[slot] >= 0) {
+					slotCountry[slotParent[slot]] = slotCountry[slot];
+					slotCountryName[slotParent[slot]] = slotCountryName[slot];
+					slotState[slotParent[slot]] = slotState[slot];
 			
-					print(outChk + " vs " + slotOponent[outChk] + " = " + outChk);
+					print(slot + " vs " + slotOponent[slot] + " = " + slot);
 				}
-			} else if (slotScore[outChk] < slotScore[slotOponent[outChk]]) {
-				if (slotParent[outChk] >= 0) {
-					slotCountry[slotParent[outChk]] = slotCountry[slotOponent[outChk]];
-					slotCountryName[slotParent[outChk]] = slotCountryName[slotOponent[outChk]];
-					slotState[slotParent[outChk]] = slotState[slotOponent[outChk]];
+			} else if (slotScore[slot] < slotScore[slotOponent[slot]]) {
+				if (slotParent[slot] >= 0) {
+					slotCountry[slotParent[slot]] = slotCountry[slotOponent[slot]];
+					slotCountryName[slotParent[slot]] = slotCountryName[slotOponent[slot]];
+					slotState[slotParent[slot]] = slotState[slotOponent[slot]];
 			
-					print(outChk + " vs " + slotOponent[outChk] + " = " + slotOponent[outChk]);
+					print(slot + " vs " + slotOponent[slot] + " = " + slotOponent[slot]);
 				}
 			}
 			yield return null;
@@ -489,19 +489,16 @@ public class GUITournamentMenu : MonoBehaviour {
 				GUI.DrawTexture(new Rect(0,0,320,480), imgTree);
 				for (var i = 0; i < slotState.Length; i++) {
 					if (slotFlag[i]) {
-						float coloring;
 						Color colorDetail;
 						if (slotState[i] == 2 || slotState[i] == -1) {
-							coloring = 0.2f;
 							colorDetail = GUI.color;
-							colorDetail.a = coloring;
+							colorDetail.a = 0.2f;
 							GUI.color = colorDetail;
 						}
 						GUI.DrawTexture(new Rect(slotPos[i].x, slotPos[i].y, slotFlag[i].width, slotFlag[i].height), slotFlag[i]);
 					
-						coloring = 1;
 						colorDetail = GUI.color;
-						colorDetail.a = coloring;
+						colorDetail.a = 1;
 						GUI.color = colorDetail;
 						
 						if (slotState[i] == 2)
@@ -658,11 +655,11 @@ public class GUITournamentMenu : MonoBehaviour {
 					if (new Rect(34, 139,259,272).Contains(mouse)) {
 						
 						//only take mouse.x till next flag
-						var massX = (int)((mouse.x - 34)/52);
-						var massY = (int)((mouse.y - 139)/39);
+						var column = (int)((mouse.x - 34)/52);
+						var row = (int)((mouse.y - 139)/39);
 						
 						displayText = true;
-						DisplayFlag((massY*5)+massX);
+						DisplayFlag((row*5)+column);
 						
 					}
 					
