@@ -83,15 +83,15 @@ public class GUI_ShowRoundResult : MonoBehaviour
 		}
 		int team1Score = 0;
 		int team2Score = 0;
-		foreach (int j in GameControlScript.scores)
+		foreach (int roundScore in GameControlScript.scores)
 		{
-			if (j < 0)
+			if (roundScore < 0)
 			{
-				team1Score = team1Score + j * -1;
+				team1Score = team1Score + -roundScore;
 			}
 			else
 			{
-				team2Score = team2Score + j;
+				team2Score = team2Score + roundScore;
 			}
 		}
 		this.scoreTeam1 = team1Score + string.Empty;
