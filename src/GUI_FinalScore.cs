@@ -21,8 +21,8 @@ public class GUI_FinalScore : MonoBehaviour
 
     public void Start()
     {
-        GameObject obj = GameObject.FindWithTag("GameController");
-        GameControlScript = (GameControlScript)obj.GetComponent("GameControlScript");
+        GameObject controller = GameObject.FindWithTag("GameController");
+        GameControlScript = (GameControlScript)controller.GetComponent("GameControlScript");
         
         mySkin = GameControlScript.GUI_HUD.mySkin;
         
@@ -55,18 +55,18 @@ public class GUI_FinalScore : MonoBehaviour
         //Load GUI Textures
         buttonGfx = (Texture2D)Resources.Load("helpscreenBottomActiveResource");
 
-        int scorepos = 0;
-        int scoreneg = 0;
+        int team2Score = 0;
+        int team1Score = 0;
         
-        foreach(int element in GameControlScript.scores) {
-            if (element < 0)
-                scoreneg += element*-1;
+        foreach(int roundScore in GameControlScript.scores) {
+            if (roundScore < 0)
+                team1Score += -roundScore;
             else
-                scorepos += element;
+                team2Score += roundScore;
         }
 
-        if (scoreneg > scorepos) overallWinner = 0;
-        else if (scorepos > scoreneg) overallWinner = 1;
+        if (team1Score > team2Score) overallWinner = 0;
+        else if (team2Score > team1Score) overallWinner = 1;
 
         winnerString = "Team " + GameControlScript.teamNames[overallWinner] + " wins!";
 
