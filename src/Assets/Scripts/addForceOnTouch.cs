@@ -5,7 +5,7 @@ public class addForceOnTouch : MonoBehaviour {
 	public TEMP_rockMotionAnalyzationScript recorder;
 
 	public Transform activeRock;
-	private Vector3 tempVector1, tempVector2;
+	private Vector3 rockPos, markerPos;
 	public Vector3 accelerationVector;
     public bool doIt = false;
 	private Transform directionMarker;
@@ -82,10 +82,10 @@ public class addForceOnTouch : MonoBehaviour {
 	}
 	
 	void CalculateVector() {
-		tempVector1 = activeRock.position;
-		tempVector2 = directionMarker.position;
+		rockPos = activeRock.position;
+		markerPos = directionMarker.position;
 		// vector = tail+nose-tail.
-		accelerationVector = tempVector2 - tempVector1;
+		accelerationVector = markerPos - rockPos;
 		// we want to keep the forward/backward motion on xz plane
 		accelerationVector.y = 0;
 		triggerCount++; // use this as a handle to run only 1 push at a time
@@ -164,7 +164,7 @@ public class addForceOnTouch : MonoBehaviour {
 			HUDsend += Mathf.Round(Vector3.Angle(new Vector3(1,0,0), accelerationVector))+string.Empty;
 			GUI_HUD.SetStatusText(HUDsend,0);
 			
-			for (int f = 0; f < 5; f++) {
+			for (int f = 0; f < GUIFunctions.fingerOnRock.Length; f++) {
 				GUIFunctions.fingerOnRock[f] = false;
 			}
 			
@@ -178,7 +178,7 @@ public class addForceOnTouch : MonoBehaviour {
 		GUI.depth = 4;
 		if (showSpeedHUD) {
 			GUI.DrawTexture(new Rect(GUIFunctions.sheetPxWidth+2,25,GUIFunctions.mainCamRect.height*0.6093f*0.004098f*14,25+GUIFunctions.mainCamRect.height*0.6093f), speedoMeter);
-			GUI.DrawTexture(new Rect(Screen.width,25,GUIFunctions.mainCamRect.height*0.6093f*0.004098f*-1*14,25+GUIFunctions.mainCamRect.height*0.6093f), speedoMeter);
+			GUI.DrawTexture(new Rect(Screen.width,25,-GUIFunctions.mainCamRect.height*0.6093f*0.004098f*14,25+GUIFunctions.mainCamRect.height*0.6093f), speedoMeter);
 			if(touchTempPosY > Screen.height*0.5f) {
 				int markerY = (int)(Screen.height-touchTempPosY-7);
 				if(markerY < 25-4) markerY = 25-4;
