@@ -82,7 +82,6 @@ public class BroomingControlScript : MonoBehaviour
 
 	public void Update()
 	{
-		BroomingControlScript broomingControlScript;
 		if (!AIControlled && Input.GetMouseButton(0) && broomingRect.Contains(Input.mousePosition))
 		{
 			if (on)
@@ -92,16 +91,14 @@ public class BroomingControlScript : MonoBehaviour
 				broomPosCounter = checked(broomPosCounter + 1);
 				if (broomPosCounter > checked(broomingPositions.Length - 1))
 				{
-					broomingControlScript = this;
-					broomingControlScript.CheckPositions();
+					CheckPositions();
 					broomPosCounter = 0;
 				}
 			}
 			if (Time.time > guiTimeStamp + guiTimeStep)
 			{
 				guiOn = true;
-				broomingControlScript = this;
-				broomingControlScript.StartCoroutine_Auto(broomingControlScript.FadeIn());
+				StartCoroutine_Auto(FadeIn());
 				guiTimeStamp = Time.time;
 			}
 		}
@@ -172,7 +169,7 @@ public class BroomingControlScript : MonoBehaviour
 
 	public IEnumerator FadeOut()
 	{
-		for (float fadeOutAmount = currentOpacity; fadeOutAmount > 0.1f * -1; fadeOutAmount -= 0.1f)
+		for (float fadeOutAmount = currentOpacity; fadeOutAmount > -0.1f; fadeOutAmount -= 0.1f)
 		{
 			if (!(currentOpacity < fadeOutAmount + 0.15f && currentOpacity > fadeOutAmount - 0.15f))
 			{
