@@ -346,7 +346,7 @@ public class GUICustomMatchMenu : MonoBehaviour
 				if(Input.GetMouseButtonDown(0))
 				{
 					mStartPos = pointer;
-					venueImageXTouchStartPos = pointer.x + (-venueImageXPos);
+					venueImageXTouchStartPos = pointer.x - venueImageXPos;
 				}
 				
 				//move menu with the touch
@@ -409,7 +409,7 @@ public class GUICustomMatchMenu : MonoBehaviour
 				if(Input.GetMouseButtonDown(0))
 				{
 					mStartPos = pointer;
-					matchTypeImageXTouchStartPos = pointer.x + (-matchTypeImageXPos);
+					matchTypeImageXTouchStartPos = pointer.x - matchTypeImageXPos;
 				}
 				
 				//move menu with the touch

@@ -60,7 +60,7 @@ public class GUI_FinalScore : MonoBehaviour
         
         foreach(int roundScore in GameControlScript.scores) {
             if (roundScore < 0)
-                team1Score += -roundScore;
+                team1Score -= roundScore;
             else
                 team2Score += roundScore;
         }

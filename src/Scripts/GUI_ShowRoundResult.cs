@@ -87,7 +87,7 @@ public class GUI_ShowRoundResult : MonoBehaviour
 		{
 			if (roundScore < 0)
 			{
-				team1Score = team1Score + -roundScore;
+				team1Score = team1Score - roundScore;
 			}
 			else
 			{

@@ -57,18 +57,18 @@ public class BroomingControlScript : MonoBehaviour
 		broomPosCounter = 0;
 		broomingDirection = 0;
 		broomingOn = false;
-		broomingRect = new Rect((float)85, (float)28, (float)230, (float)400);
+		broomingRect = new Rect(85, 28, 230, 400);
 		on = false;
 		guiOn = false;
 		currentOpacity = 0f;
-		positionRect = new Rect((float)82, (float)25, (float)238, (float)430);
+		positionRect = new Rect(82, 25, 238, 430);
 		GUIDepth = 100;
 		AIControlled = false;
 	}
 
 	public void Start()
 	{
-		broomingRect = checked(new Rect((float)(GUIFunctions.sheetPxWidth + 3), (float)25, (float)(Screen.width - GUIFunctions.sheetPxWidth - 4), (float)(Screen.height - 49)));
+		broomingRect = new Rect(GUIFunctions.sheetPxWidth + 3, 25, Screen.width - GUIFunctions.sheetPxWidth - 4, Screen.height - 49);
 		positionRect = broomingRect;
 		startTime = Time.time;
 		timeStamp = startTime;
@@ -88,8 +88,8 @@ public class BroomingControlScript : MonoBehaviour
 			{
 				broomingOn = true;
 				broomingPositions[broomPosCounter] = Input.mousePosition;
-				broomPosCounter = checked(broomPosCounter + 1);
-				if (broomPosCounter > checked(broomingPositions.Length - 1))
+				broomPosCounter++;
+				if (broomPosCounter > broomingPositions.Length - 1)
 				{
 					CheckPositions();
 					broomPosCounter = 0;
@@ -104,19 +104,19 @@ public class BroomingControlScript : MonoBehaviour
 		}
 		if (!Input.GetMouseButton(0))
 		{
-			for (int i = 0; i < broomingPositions.Length; i = checked(i + 1))
+			for (int i = 0; i < broomingPositions.Length; i++)
 			{
 				broomingPositions[i] = Vector2.zero;
 			}
 			broomPosCounter = 0;
 			broomingDirection = 0;
 		}
-		if (guiOn && !(currentOpacity < 1f) && Time.time > guiTimeStamp + guiTimeStep)
+		if (guiOn && currentOpacity >= 1f && Time.time > guiTimeStamp + guiTimeStep)
 		{
 			StartCoroutine_Auto(FadeOut());
 			guiTimeStamp = Time.time;
 		}
-		if (!on && !(Time.time <= startTime + startDelay))
+		if (!on && Time.time > startTime + startDelay)
 		{
 			on = true;
 		}
@@ -124,34 +124,32 @@ public class BroomingControlScript : MonoBehaviour
 
 	public void CheckPositions()
 	{
-		int leftCount;
-		int rightCount;
-		leftCount = 0;
-		rightCount = 0;
-		for (int i = 0; i < broomingPositions.Length; i = checked(i + 1))
+		int leftCount = 0;
+		int rightCount = 0;
+		for (int i = 0; i < broomingPositions.Length; i++)
 		{
-			if (!(broomingPositions[i].x > (float)GUIFunctions.sheetPxWidth + Camera.main.pixelRect.width * 0.5f))
+			if (broomingPositions[i].x <= GUIFunctions.sheetPxWidth + Camera.main.pixelRect.width * 0.5f)
 			{
-				leftCount = checked(leftCount + 1);
+				leftCount++;
 			}
 			else
 			{
-				rightCount = checked(rightCount + 1);
+				rightCount++;
 			}
 		}
 		if (leftCount > 0 && rightCount == 0)
 		{
-			MonoBehaviour.print("sweeping left side");
+			print("sweeping left side");
 			broomingDirection = -1;
 		}
 		else if (rightCount > 0 && leftCount == 0)
 		{
-			MonoBehaviour.print("sweeping right side");
+			print("sweeping right side");
 			broomingDirection = 1;
 		}
 		else
 		{
-			MonoBehaviour.print("sweeping center");
+			print("sweeping center");
 			broomingDirection = 0;
 		}
 	}
@@ -189,8 +187,7 @@ public class BroomingControlScript : MonoBehaviour
 	{
 		if (broomingOn && Time.time > timeStamp + timeStep)
 		{
-			float forceFactor;
-			forceFactor = 0f;
+			float forceFactor = 0f;
 			if (activeRockRB)
 			{
 				if (activeRockRB.velocity.x > 2f)
@@ -220,12 +217,11 @@ public class BroomingControlScript : MonoBehaviour
 
 	public void OnGUI()
 	{
-		Color color;
 		if (guiOn)
 		{
 			GUI.depth = GUIDepth;
 			GUI.color = new Color(1f, 1f, 1f);
-			color = GUI.color;
+			Color color = GUI.color;
 			color.a = currentOpacity;
 			GUI.color = color;
 			GUI.Box(positionRect, GUIContent.none, mySkin.GetStyle("BroomBox"));
