@@ -21,7 +21,7 @@ public class AI : MonoBehaviour
 	public float forceStrength;
 	public float curlingAngle;
 	
-	private int num = -1;
+	private int chosenThrow = -1;
 	private int tType = 2;
 	
 	private skipAIRockPath skip;
@@ -57,7 +57,7 @@ public class AI : MonoBehaviour
 	{
 		print ("AI thinking...");
 		
-		num = -1;
+		chosenThrow = -1;
 		
 		// use random stone for throw 1
 		if (gameController.currentTurn == 0)
@@ -84,8 +84,8 @@ public class AI : MonoBehaviour
 					if (posGridC[3] == 0 && posGridB[3] == 0 && posGridA[3] == 0)
 					if (Random.Range(-50,50) > 0) 
 					{
-						num = FindPathTo(3);
-						if (num >= 0)
+						chosenThrow = FindPathTo(3);
+						if (chosenThrow >= 0)
 						{
 							print ("AI Decision: no stone in C3, B3, A3 - place stone there somewhere!");
 							tType = 2;
@@ -93,8 +93,8 @@ public class AI : MonoBehaviour
 					}
 					else 
 					{
-						num = FindGuardForA(3);
-						if (num >= 0)
+						chosenThrow = FindGuardForA(3);
+						if (chosenThrow >= 0)
 						{
 							print ("AI Decision: no stone in C3, B3, A3 - place guard in A3!");
 							tType = 1;
@@ -110,80 +110,80 @@ public class AI : MonoBehaviour
 					
 					//try to find three points
 	
-					num = FindPathToC(3);
-					if (num >= 0)
+					chosenThrow = FindPathToC(3);
+					if (chosenThrow >= 0)
 					{
-						print ("AI Decision: put something in C3! - " + num);
+						print ("AI Decision: put something in C3! - " + chosenThrow);
 						tType = 2;
 					}
 					
 					//try to find two points
-					if (num == -1)
+					if (chosenThrow == -1)
 					{
-						num = FindPathToC(2);
-						if (num >= 0)
+						chosenThrow = FindPathToC(2);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: put something in C2! - " + num);
+							print ("AI Decision: put something in C2! - " + chosenThrow);
 							tType = 2;
 						}
 					}
-					if (num == -1)
+					if (chosenThrow == -1)
 					{
-						num = FindPathToC(4);
-						if (num >= 0)
+						chosenThrow = FindPathToC(4);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: put something in C4! - " + num);
-							tType = 2;
-						}
-					}
-					
-					if (num == -1)
-					{
-						num = FindPathTo(3);
-						if (num >= 0)
-						{
-							print ("AI Decision: put something in x3! - " + num);
+							print ("AI Decision: put something in C4! - " + chosenThrow);
 							tType = 2;
 						}
 					}
 					
-					
-					if (num == -1)
+					if (chosenThrow == -1)
 					{
-						num = FindPathTo(2);
-						if (num >= 0)
+						chosenThrow = FindPathTo(3);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: put something in x2! - " + num);
+							print ("AI Decision: put something in x3! - " + chosenThrow);
 							tType = 2;
 						}
 					}
 					
-					if (num == -1)
+					
+					if (chosenThrow == -1)
 					{
-						num = FindPathTo(4);
-						if (num >= 0)
+						chosenThrow = FindPathTo(2);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: put something in x4! - " + num);
+							print ("AI Decision: put something in x2! - " + chosenThrow);
 							tType = 2;
 						}
 					}
 					
-					if (num == -1)
+					if (chosenThrow == -1)
 					{
-						num = FindPathTo(1);
-						if (num >= 0)
+						chosenThrow = FindPathTo(4);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: put something in x1! - " + num);
+							print ("AI Decision: put something in x4! - " + chosenThrow);
 							tType = 2;
 						}
 					}
 					
-					if (num == -1)
+					if (chosenThrow == -1)
 					{
-						num = FindPathTo(5);
-						if (num >= 0)
+						chosenThrow = FindPathTo(1);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: put something in x5! - " + num);
+							print ("AI Decision: put something in x1! - " + chosenThrow);
+							tType = 2;
+						}
+					}
+					
+					if (chosenThrow == -1)
+					{
+						chosenThrow = FindPathTo(5);
+						if (chosenThrow >= 0)
+						{
+							print ("AI Decision: put something in x5! - " + chosenThrow);
 							tType = 2;
 						}
 					}
@@ -191,13 +191,13 @@ public class AI : MonoBehaviour
 				
 				
 				// no matter what tType was
-				if (num == -1)
+				if (chosenThrow == -1)
 				{
 					if (posGridC[3] == 0 && (posGridC[2] >= 10 || posGridD[2] >= 10) && posGridA[2] == 0 && posGridB[2] == 0)
 					{
 					
-						num = FindGuardForA(2);
-						if (num >= 0)
+						chosenThrow = FindGuardForA(2);
+						if (chosenThrow >= 0)
 						{
 							print ("AI Decision: no stone in C3, but in 2 with no guard - place guard in A2!");
 							tType = 1;
@@ -205,8 +205,8 @@ public class AI : MonoBehaviour
 					}
 					else if (posGridC[3] == 0 && (posGridC[4] >= 10 || posGridD[4] >= 10) && posGridA[4] == 0 && posGridB[4] == 0)
 					{
-						num = FindGuardForA(4);
-						if (num >= 0)
+						chosenThrow = FindGuardForA(4);
+						if (chosenThrow >= 0)
 						{
 							print ("AI Decision: no stone in C3, but in 4 with no guard - place guard!");
 							tType = 1;
@@ -214,8 +214,8 @@ public class AI : MonoBehaviour
 					}
 					else if (posGridC[3] == 0 && (posGridC[1] >= 10 || posGridD[1] >= 10) && posGridA[1] == 0 && posGridB[1] == 0)
 					{
-						num = FindGuardForA(1);
-						if (num >= 0)
+						chosenThrow = FindGuardForA(1);
+						if (chosenThrow >= 0)
 						{
 							print ("AI Decision: no stone in C3, but in 1 with no guard - place guard!");
 							tType = 1;
@@ -223,8 +223,8 @@ public class AI : MonoBehaviour
 					}
 					else if (posGridC[3] == 0 && (posGridC[5] >= 10 || posGridD[5] >= 10) && posGridA[5] == 0 && posGridB[5] == 0)
 					{
-						num = FindGuardForA(5);
-						if (num >= 0)
+						chosenThrow = FindGuardForA(5);
+						if (chosenThrow >= 0)
 						{
 							print ("AI Decision: no stone in C3, but in 5 with no guard - place guard!");
 							tType = 1;
@@ -233,16 +233,16 @@ public class AI : MonoBehaviour
 				}
 			
 				// no matter what tType was
-				if (num == -1)
+				if (chosenThrow == -1)
 				{
 					if (posGridA[3] <= 11 && (posGridC[3] >= 10 || (posGridC[3] == 0 && posGridC[2] == 0 && posGridC[4] == 0 && posGridD[3] >= 10)))
 					{
 						if (Random.Range(-50,50) > 20)
 						{
-							num = FindGuardForA(3);
-							if (num >= 0)
+							chosenThrow = FindGuardForA(3);
+							if (chosenThrow >= 0)
 							{
-								print ("AI Decision: stone in C3 or D3, place guard in A3! - " + num);
+								print ("AI Decision: stone in C3 or D3, place guard in A3! - " + chosenThrow);
 								tType = 1;
 							}
 						}
@@ -250,19 +250,19 @@ public class AI : MonoBehaviour
 						{
 							if (posGridA[2] == 0 && posGridA[3] > 0 && (posGridC[3] >= 10 || posGridD[3] >= 10))
 							{
-								num = FindGuardForA(2);
-								if (num >= 0)
+								chosenThrow = FindGuardForA(2);
+								if (chosenThrow >= 0)
 								{
-									print ("AI Decision: stone in C3 or D3 and guard in A3, place guard in A2! - " + num);
+									print ("AI Decision: stone in C3 or D3 and guard in A3, place guard in A2! - " + chosenThrow);
 									tType = 1;
 								}
 							}
 							else if (posGridA[4] == 0 && posGridA[3] > 0 && (posGridC[3] >= 10 || posGridD[3] >= 10))
 							{
-								num = FindGuardForA(4);
-								if (num >= 0)
+								chosenThrow = FindGuardForA(4);
+								if (chosenThrow >= 0)
 								{
-									print ("AI Decision: stone in C3 or D3 and guard in A3, place guard in A4! - " + num);
+									print ("AI Decision: stone in C3 or D3 and guard in A3, place guard in A4! - " + chosenThrow);
 									tType = 1;
 								}
 							}
@@ -274,24 +274,24 @@ public class AI : MonoBehaviour
 					{
 						if (posGridA[3] == 0 || (posGridA[3] == 0 && posGridB[3] == 0))
 						{
-							num = FindGuardForA(3);
-							if (num >= 0)
+							chosenThrow = FindGuardForA(3);
+							if (chosenThrow >= 0)
 							{
-								print ("AI Decision: stone in C3 or D3 or B3, place guard in A3! - " + num);
+								print ("AI Decision: stone in C3 or D3 or B3, place guard in A3! - " + chosenThrow);
 								tType = 1;
 							}
 						}
 					}
 				}
 				
-				if (num == -1)
+				if (chosenThrow == -1)
 				{
 					if (posGridC[3] == 0 && (posGridB[3] > 0 || posGridA[3] > 0))
 					{
-						num = FindPathToC(3);
-						if (num >= 0)
+						chosenThrow = FindPathToC(3);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: guard for 3 in place, but nothing in C3 - put stone there! - " + num);
+							print ("AI Decision: guard for 3 in place, but nothing in C3 - put stone there! - " + chosenThrow);
 							tType = 2;
 						}
 					}
@@ -299,60 +299,60 @@ public class AI : MonoBehaviour
 				
 				
 				// or fill free positions
-				if (num == -1)
+				if (chosenThrow == -1)
 				{
 					if (posGridA[3] > 0)
 					{
-						num = FindPathTo(3);
-						if (num >= 0)
+						chosenThrow = FindPathTo(3);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: guard for 3 in place, put something in x3! - " + num);
+							print ("AI Decision: guard for 3 in place, put something in x3! - " + chosenThrow);
 							tType = 2;
 						}
 					}
 					else if (posGridA[2] > 0)
 					{
-						num = FindPathTo(2);
-						if (num >= 0)
+						chosenThrow = FindPathTo(2);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: guard for 2 in place, put something in x2! - " + num);
+							print ("AI Decision: guard for 2 in place, put something in x2! - " + chosenThrow);
 							tType = 2;
 						}
 						
 					}
 					else if (posGridA[4] > 0)
 					{
-						num = FindPathTo(4);
-						if (num >= 0)
+						chosenThrow = FindPathTo(4);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: guard for 4 in place, put something in x4! - " + num);
+							print ("AI Decision: guard for 4 in place, put something in x4! - " + chosenThrow);
 							tType = 2;
 						}
 					}
 				}
 				
-				if (num == -1)
+				if (chosenThrow == -1)
 				{
 					if (posGridA[1] > 0)
 					{
-						num = FindPathTo(1);
-						if (num >= 0)
+						chosenThrow = FindPathTo(1);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: guard for 1 in place, put something in x1! - " + num);
+							print ("AI Decision: guard for 1 in place, put something in x1! - " + chosenThrow);
 							tType = 2;
 						}
 						
 					}
 				}
 				
-				if (num == -1)
+				if (chosenThrow == -1)
 				{
 					if (posGridA[5] > 0)
 					{
-						num = FindPathTo(5);
-						if (num >= 0)
+						chosenThrow = FindPathTo(5);
+						if (chosenThrow >= 0)
 						{
-							print ("AI Decision: guard for 5 in place, put something in x5! - " + num);
+							print ("AI Decision: guard for 5 in place, put something in x5! - " + chosenThrow);
 							tType = 2;
 						}
 						
@@ -360,12 +360,12 @@ public class AI : MonoBehaviour
 				}
 				
 				
-				if (num == -1 && Random.Range(-50,50) > 0)
+				if (chosenThrow == -1 && Random.Range(-50,50) > 0)
 				{
-					num = FindGuardForA(-1);
-					if (num >= 0)
+					chosenThrow = FindGuardForA(-1);
+					if (chosenThrow >= 0)
 					{
-						print ("AI Decision: found nothing else to do, placing random guard! - " + num);
+						print ("AI Decision: found nothing else to do, placing random guard! - " + chosenThrow);
 						tType = 1;
 					}
 				}
@@ -376,42 +376,42 @@ public class AI : MonoBehaviour
 			else if (currentScore == 0)
 			{
 				// check where their guard is
-				int onBedge = -1;
+				int theirGuardCell = -1;
 				for (int i=0; i<=6; i++)
 				{
 					if (posGridA[i] > 0)
 						if (posGridA[i] % 10 > 0)
-					if (onBedge != 3 ) onBedge = i;
+					if (theirGuardCell != 3 ) theirGuardCell = i;
 					if (posGridA[i] > 9)
 						if (posGridA[i] % 10 > 0)
-					if (onBedge != 3 ) onBedge = i;
+					if (theirGuardCell != 3 ) theirGuardCell = i;
 				}
 				
 				// if found: hide behind their guard
-				if (onBedge >= 0)
+				if (theirGuardCell >= 0)
 				{
 					print ("AI Decision: found guard, getting behind it...");
 				
-					UnityScript.Lang.Array l_Array = new UnityScript.Lang.Array();
+					UnityScript.Lang.Array possibleThrows = new UnityScript.Lang.Array();
 					for (int i=0; i<AIMN.pathF.Length; i++)
-					if (AIMN.pathF[i] == onBedge)
-						l_Array.Add(i);
+					if (AIMN.pathF[i] == theirGuardCell)
+						possibleThrows.Add(i);
 						
-					print ("AI: Possible Throws: " + l_Array);
+					print ("AI: Possible Throws: " + possibleThrows);
 					
 					int best = -1;
-					if (l_Array.length > 0)
+					if (possibleThrows.length > 0)
 					{
-						for (int i=0; i<l_Array.length; i++)
-						if (posGridA[AIMN.pathA[(int)l_Array[i]]] == 0)
+						for (int i=0; i<possibleThrows.length; i++)
+						if (posGridA[AIMN.pathA[(int)possibleThrows[i]]] == 0)
 						{
 							
 							print ("we like!");
-							if (best < 0) best = (int)l_Array[i];
-							else if (Random.Range(1,100) > 50) best = (int)l_Array[i];
+							if (best < 0) best = (int)possibleThrows[i];
+							else if (Random.Range(1,100) > 50) best = (int)possibleThrows[i];
 						}
 					}
-					if (best >= 0) num = best;
+					if (best >= 0) chosenThrow = best;
 					
 					tType = 2;
 				}
@@ -420,7 +420,7 @@ public class AI : MonoBehaviour
 					// just place something - we don't care about them
 					print ("AI Decision: No one in the house, no guard, but game almost over - place rock in house!");
 					
-					num = FindGuardForA(Random.Range(0,AIMG.pathF.Length -1));
+					chosenThrow = FindGuardForA(Random.Range(0,AIMG.pathF.Length -1));
 					tType = 1;
 					
 				}
@@ -429,7 +429,7 @@ public class AI : MonoBehaviour
 					// just place something - we don't care about them
 					print ("AI Decision: No one in the house, no guard - place guard!");
 					
-					num = FindGuardForA(Random.Range(0,AIMG.pathF.Length -1));
+					chosenThrow = FindGuardForA(Random.Range(0,AIMG.pathF.Length -1));
 					tType = 1;
 					
 				}
@@ -440,7 +440,7 @@ public class AI : MonoBehaviour
 			else
 			{
 				
-				int throwGuard = -1;
+				int takeoutThrow = -1;
 				
 				if (posGridC[2] > 0 && posGridC[2] < 10 && posGridB[2] == 0 && posGridA[2] == 0)
 				{
@@ -448,7 +448,7 @@ public class AI : MonoBehaviour
 					if (AIMT.pathC[i] == 2)
 					{
 						print ("AI Decision: someone in C2 with no guard: Takeout!");
-						throwGuard = i;
+						takeoutThrow = i;
 						break;
 					}
 				}
@@ -459,7 +459,7 @@ public class AI : MonoBehaviour
 					if (AIMT.pathC[i] == 4)
 					{
 						print ("AI Decision: someone in C4 with no guard: Takeout!");
-						throwGuard = i;
+						takeoutThrow = i;
 						break;
 					}
 				}
@@ -470,28 +470,28 @@ public class AI : MonoBehaviour
 					if (AIMT.pathC[i] == 3)
 					{
 						print ("AI Decision: someone in C3 with no guard: Takeout!");
-						throwGuard = i;
+						takeoutThrow = i;
 						break;
 					}
 				}
 				
-				if (throwGuard >= 0)
+				if (takeoutThrow >= 0)
 				{
-					num = throwGuard;
+					chosenThrow = takeoutThrow;
 					tType = 3;
 				}
 				
 				
-				if (num < 0 && posGridC[3] == 0)
+				if (chosenThrow < 0 && posGridC[3] == 0)
 				{
 					//no one in the center - try to get in 
 					if (Random.Range(-50,20) > 0)
 					{
-						num = FindPathToC(3);
-						if (num >= 0)
+						chosenThrow = FindPathToC(3);
+						if (chosenThrow >= 0)
 						{
 							tType = 2;
-							print ("AI Decision: AI behind, no one in the center, get into the house on 3! - " + num);
+							print ("AI Decision: AI behind, no one in the center, get into the house on 3! - " + chosenThrow);
 						}
 					}
 					else
@@ -499,39 +499,39 @@ public class AI : MonoBehaviour
 					{
 						if (posGridA[3] > 0)
 						{
-							num = FindPathToC(3);
-							if (num >= 0)
+							chosenThrow = FindPathToC(3);
+							if (chosenThrow >= 0)
 							{
-								print ("AI Decision: AI behind, no one in the center, but a guard on 3 - place stone on C3! - " + num);
+								print ("AI Decision: AI behind, no one in the center, but a guard on 3 - place stone on C3! - " + chosenThrow);
 								tType = 2;
 							}
 						}
 						else if (posGridA[2] > 0)
 						{
-							num = FindPathToC(2);
-							if (num >= 0)
+							chosenThrow = FindPathToC(2);
+							if (chosenThrow >= 0)
 							{
 								tType = 2;
-								print ("AI Decision: AI behind, no one in the center, but a guard on 2 - place stone on C2! - " + num);
+								print ("AI Decision: AI behind, no one in the center, but a guard on 2 - place stone on C2! - " + chosenThrow);
 							}
 						}
 						else if (posGridA[4] > 0)
 						{
-							num = FindPathToC(4);
-							if (num >= 0)
+							chosenThrow = FindPathToC(4);
+							if (chosenThrow >= 0)
 							{
 								tType = 2;
-								print ("AI Decision: AI behind, no one in the center, but a guard on 4 - place stone on C4! - " + num);
+								print ("AI Decision: AI behind, no one in the center, but a guard on 4 - place stone on C4! - " + chosenThrow);
 							}
 						}
 					
-						if (num < 0 && posGridA[3] == 0 && posGridB[3] == 0)
+						if (chosenThrow < 0 && posGridA[3] == 0 && posGridB[3] == 0)
 						{
-							num = FindGuardForA(3);
-							if (num >= 0)
+							chosenThrow = FindGuardForA(3);
+							if (chosenThrow >= 0)
 							{
 								tType = 1;
-								print ("AI Decision: AI behind, no one in the center and no guard - place guard on 3! - " + num);
+								print ("AI Decision: AI behind, no one in the center and no guard - place guard on 3! - " + chosenThrow);
 							}
 						}
 						
@@ -540,49 +540,49 @@ public class AI : MonoBehaviour
 				}
 				
 				// no matter what: player in x3: acute threat, try to remove or put stone behind
-				if (num < 0 && posGridC[3] > 0)
+				if (chosenThrow < 0 && posGridC[3] > 0)
 					if (posGridB[3] > 0 || posGridA[3] > 0)
 					if (Random.Range(-10,10) > 0)
 					{
 						print ("AI Decision: AI behind, someone in the center with a guard - takeout!");
 						
-						num = FindTakeoutFor(3);
-						if (num >= 0) tType = 3;
+						chosenThrow = FindTakeoutFor(3);
+						if (chosenThrow >= 0) tType = 3;
 					}
 					else
 					{
 						print ("AI Decision: AI behind, someone in the center with a guard - get close!");
 						
-						num = FindPathToC(3);
-						if (num >= 0) tType = 2;
+						chosenThrow = FindPathToC(3);
+						if (chosenThrow >= 0) tType = 2;
 					}
 				
 				// player in x3
-				if (num < 0 && posGridC[3] > 0)
+				if (chosenThrow < 0 && posGridC[3] > 0)
 				{
-					num = FindTakeoutFor(3);
-					if (num >= 0)
+					chosenThrow = FindTakeoutFor(3);
+					if (chosenThrow >= 0)
 					{
 						tType = 3;
 						print ("AI Decision: AI behind, someone in C3, takout on 3!");
 					}
 				}
 				
-				if (num < 0 && posGridC[2] > 0 && posGridC[2] < 10)
+				if (chosenThrow < 0 && posGridC[2] > 0 && posGridC[2] < 10)
 				{
 					
-					num = FindTakeoutFor(2);
-					if (num >= 0)
+					chosenThrow = FindTakeoutFor(2);
+					if (chosenThrow >= 0)
 					{
 						tType = 3;
 						print ("AI Decision: AI behind, player in C2, takout on 2!");
 					}
 				}
 				
-				if (num < 0 && posGridC[4] > 0 && posGridC[4] < 10)
+				if (chosenThrow < 0 && posGridC[4] > 0 && posGridC[4] < 10)
 				{
-					num = FindTakeoutFor(4);
-					if (num >= 0)
+					chosenThrow = FindTakeoutFor(4);
+					if (chosenThrow >= 0)
 					{
 						tType = 3;
 						print ("AI Decision: AI behind, player in C4, takout on 4!");
@@ -591,61 +591,61 @@ public class AI : MonoBehaviour
 			}
 			
 			
-			if (num == -1 && 
+			if (chosenThrow == -1 && 
 			    (((posGridD[3] > 0 && posGridD[3] < 10) || (posGridC[3] > 0 && posGridC[3] < 10)) && posGridB[3] < 10 && posGridA[3] < 10
 			    || posGridA[3] < 10 && posGridB[3] < 10 && posGridC[3] < 10 && posGridD[3] < 10
 			    && (posGridA[3] != 0 || posGridB[3] != 0 || posGridC[3] != 0 || posGridD[3] != 0)))
 			{
 				print ("Ai Decision: Takeout on 3!");
 				tType = 3;
-				num = FindTakeoutFor(3);
+				chosenThrow = FindTakeoutFor(3);
 			}
 			
-			if (num == -1 && 
+			if (chosenThrow == -1 && 
 			    ((posGridD[2] > 0 && posGridD[2] < 10 || posGridC[2] > 0 && posGridC[2] < 10) && posGridB[2] < 10 && posGridA[2] < 10
 			    || posGridA[2] < 10 && posGridB[2] < 10 && posGridC[2] < 10 && posGridD[2] < 10
 			    && (posGridA[2] != 0 || posGridB[2] != 0 || posGridC[2] != 0 || posGridD[2] != 0)))
 			{
 				print ("Ai Decision: Takeout on 2!");
 				tType = 3;
-				num = FindTakeoutFor(2);
+				chosenThrow = FindTakeoutFor(2);
 			}
 			
 			
-			if (num == -1 && 
+			if (chosenThrow == -1 && 
 			    ((posGridD[4] > 0 && posGridD[4] < 10 || posGridC[4] > 0 && posGridC[4] < 10) && posGridB[4] < 10 && posGridA[4] < 10
 			    || posGridA[4] < 10 && posGridB[4] < 10 && posGridC[4] < 10 && posGridD[4] < 10
 			    && (posGridA[4] != 0 || posGridB[4] != 0 || posGridC[4] != 0 || posGridD[4] != 0)))
 			{
 				print ("Ai Decision: Takeout on 4!");
 				tType = 3;
-				num = FindTakeoutFor(4);
+				chosenThrow = FindTakeoutFor(4);
 			}
 			
 			
-			if (num == -1)
+			if (chosenThrow == -1)
 			{
 				print ("Ai clueless: Trying to get into the center!");
-				num = FindPathTo(3);
-				if (num >= 0) tType = 2;
+				chosenThrow = FindPathTo(3);
+				if (chosenThrow >= 0) tType = 2;
 			}
 			
 			// make sure that tType is legit
 			if (tType < 1 || tType > 3)
 				tType = 2;
 			
-			if (num == -1) print("AI still clueless - throwing random normal stone...");
+			if (chosenThrow == -1) print("AI still clueless - throwing random normal stone...");
 			
 			print ("tType: " + tType);
 			// prepare and start the throw
 			if (tType == 1)
-				PrepareGuard(num);
+				PrepareGuard(chosenThrow);
 			else if (tType == 2)
-				PrepareNormal(num);
+				PrepareNormal(chosenThrow);
 			else if (tType == 3)
-				PrepareTakeout(num);
+				PrepareTakeout(chosenThrow);
 			
-			num = -1;
+			chosenThrow = -1;
 		}
 	}
 	
@@ -667,101 +667,101 @@ public class AI : MonoBehaviour
 		gameController.turnPhase = 2;
 	}
 	
-	public void PrepareGuard(int ranNum)
+	public void PrepareGuard(int throwIndex)
 	{
 		
 		// pick random throw to make this more diverse
-		if (ranNum == -1) ranNum = Random.Range(0,AIMG.AoTav.Length);
+		if (throwIndex == -1) throwIndex = Random.Range(0,AIMG.AoTav.Length);
 		
-		print ("AI chose throw Guard #" + ranNum);
+		print ("AI chose throw Guard #" + throwIndex);
 		// find values for this exact throw
-		accelerationVector = AIMG.AoTav[ranNum];
-		forceStrength = AIMG.AoTfs[ranNum];
-		curlingAngle = AIMG.AoTca[ranNum];
+		accelerationVector = AIMG.AoTav[throwIndex];
+		forceStrength = AIMG.AoTfs[throwIndex];
+		curlingAngle = AIMG.AoTca[throwIndex];
 		
 		
 		// try to display trail skip position
-		GameObject g;
+		GameObject skipPrefab;
 		
 		if (curlingAngle < 0)
-			g = (GameObject)Resources.Load("skip_left");
+			skipPrefab = (GameObject)Resources.Load("skip_left");
 		else
-			g = (GameObject)Resources.Load("skip_right");
+			skipPrefab = (GameObject)Resources.Load("skip_right");
 		
-		GameObject thisSkip = (GameObject)Instantiate(g, gameController.housePos - AIMG.finalPos[ranNum], Quaternion.identity);
+		GameObject thisSkip = (GameObject)Instantiate(skipPrefab, gameController.housePos - AIMG.finalPos[throwIndex], Quaternion.identity);
 		
 		
 		
 		skip = (skipAIRockPath)addForceOnTouch.activeRock.gameObject.AddComponent("skipAIRockPath");
-		skip.rPos = AIMG.AoTpos[ranNum];
-		skip.rLastPos = AIMG.AoTlpos[ranNum];
-		skip.rVel = AIMG.AoTvel[ranNum];
-		skip.rAVel = AIMG.AoTavel[ranNum];
+		skip.rPos = AIMG.AoTpos[throwIndex];
+		skip.rLastPos = AIMG.AoTlpos[throwIndex];
+		skip.rVel = AIMG.AoTvel[throwIndex];
+		skip.rAVel = AIMG.AoTavel[throwIndex];
 		skip.GUI_HUD = GUI_HUD;
 		skip.StartCoroutine(skip.ActivateInSec(2));
 	}
 	
-	public void PrepareNormal(int ranNum)
+	public void PrepareNormal(int throwIndex)
 	{
 		// pick random throw to make this more diverse
-		if (ranNum == -1) ranNum = Random.Range(0,AIMN.AoTav.Length);
+		if (throwIndex == -1) throwIndex = Random.Range(0,AIMN.AoTav.Length);
 		
-		print ("AI chose throw #" + ranNum);
+		print ("AI chose throw #" + throwIndex);
 		// find values for this exact throw
-		accelerationVector = AIMN.AoTav[ranNum];
-		forceStrength = AIMN.AoTfs[ranNum];
-		curlingAngle = AIMN.AoTca[ranNum];
+		accelerationVector = AIMN.AoTav[throwIndex];
+		forceStrength = AIMN.AoTfs[throwIndex];
+		curlingAngle = AIMN.AoTca[throwIndex];
 		
 		
 		// try to display trail skip position
-		GameObject g;
+		GameObject skipPrefab;
 		
 		if (curlingAngle < 0)
-			g = (GameObject)Resources.Load("skip_left");
+			skipPrefab = (GameObject)Resources.Load("skip_left");
 		else
-			g = (GameObject)Resources.Load("skip_right");
+			skipPrefab = (GameObject)Resources.Load("skip_right");
 		
-		GameObject thisSkip = (GameObject)Instantiate(g, gameController.housePos - AIMN.finalPos[ranNum], Quaternion.identity);
+		GameObject thisSkip = (GameObject)Instantiate(skipPrefab, gameController.housePos - AIMN.finalPos[throwIndex], Quaternion.identity);
 		
 		
 		
 		skip = (skipAIRockPath)addForceOnTouch.activeRock.gameObject.AddComponent("skipAIRockPath");
-		skip.rPos = AIMN.AoTpos[ranNum];
-		skip.rLastPos = AIMN.AoTlpos[ranNum];
-		skip.rVel = AIMN.AoTvel[ranNum];
-		skip.rAVel = AIMN.AoTavel[ranNum];
+		skip.rPos = AIMN.AoTpos[throwIndex];
+		skip.rLastPos = AIMN.AoTlpos[throwIndex];
+		skip.rVel = AIMN.AoTvel[throwIndex];
+		skip.rAVel = AIMN.AoTavel[throwIndex];
 		skip.GUI_HUD = GUI_HUD;
 		skip.StartCoroutine(skip.ActivateInSec(2));
 	}
 	
-	public void PrepareTakeout(int ranNum)
+	public void PrepareTakeout(int throwIndex)
 	{
 		// pick random throw to make this more diverse
-		if (ranNum == -1) ranNum = Random.Range(0, AIMT.AoTav.Length);
+		if (throwIndex == -1) throwIndex = Random.Range(0, AIMT.AoTav.Length);
 		
-		print ("AI chose throw #" + ranNum);
+		print ("AI chose throw #" + throwIndex);
 		// find values for this exact throw
-		accelerationVector = AIMT.AoTav[ranNum];
-		forceStrength = AIMT.AoTfs[ranNum];
-		curlingAngle = AIMT.AoTca[ranNum];
+		accelerationVector = AIMT.AoTav[throwIndex];
+		forceStrength = AIMT.AoTfs[throwIndex];
+		curlingAngle = AIMT.AoTca[throwIndex];
 		
 		
 		// try to display trail skip position
-		GameObject g;
+		GameObject skipPrefab;
 		
-		g = (GameObject)Resources.Load("skip_takeout");
+		skipPrefab = (GameObject)Resources.Load("skip_takeout");
 		
-		Vector3 pos = AIMT.AoTpos[ranNum];
+		Vector3 pos = AIMT.AoTpos[throwIndex];
 		pos.x = gameController.housePos.x + 2.3f;
-		GameObject thisSkip = (GameObject)Instantiate(g, pos, Quaternion.identity);
+		GameObject thisSkip = (GameObject)Instantiate(skipPrefab, pos, Quaternion.identity);
 		
 		
 		
 		skip = (skipAIRockPath)addForceOnTouch.activeRock.gameObject.AddComponent("skipAIRockPath");
-		skip.rPos = AIMT.AoTpos[ranNum];
-		skip.rLastPos = AIMT.AoTlpos[ranNum];
-		skip.rVel = AIMT.AoTvel[ranNum];
-		skip.rAVel = AIMT.AoTavel[ranNum];
+		skip.rPos = AIMT.AoTpos[throwIndex];
+		skip.rLastPos = AIMT.AoTlpos[throwIndex];
+		skip.rVel = AIMT.AoTvel[throwIndex];
+		skip.rAVel = AIMT.AoTavel[throwIndex];
 		skip.GUI_HUD = GUI_HUD;
 		skip.StartCoroutine(skip.ActivateInSec(2));
 	}
@@ -807,24 +807,24 @@ public class AI : MonoBehaviour
 		
 		print ("AI Find Path to C" + cellNum);
 		
-		UnityScript.Lang.Array l_Array = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array possibleThrows = new UnityScript.Lang.Array();
 		for (n=0; n<AIMN.pathF.Length; n++)
 		if (AIMN.pathF[n] == cellNum)
 		if (AIMN.pathD[n] == -1)
 		if (AIMN.pathC[n] != -1)
-			l_Array.Add(n);
+			possibleThrows.Add(n);
 			
-		print ("AI: Possible Throws: " + l_Array);
+		print ("AI: Possible Throws: " + possibleThrows);
 		
-		if (l_Array.length > 0)
+		if (possibleThrows.length > 0)
 		{
-			for (n=0; n<l_Array.length; n++)
-			if (posGridA[AIMN.pathA[(int)l_Array[n]]] == 0)
-			if (posGridB[AIMN.pathB[(int)l_Array[n]]] == 0)
+			for (n=0; n<possibleThrows.length; n++)
+			if (posGridA[AIMN.pathA[(int)possibleThrows[n]]] == 0)
+			if (posGridB[AIMN.pathB[(int)possibleThrows[n]]] == 0)
 			{
 				print ("we like!");
-				if (best < 0) best = (int)l_Array[n];
-				else if (Random.Range(1,100) > 50) best = (int)l_Array[n];
+				if (best < 0) best = (int)possibleThrows[n];
+				else if (Random.Range(1,100) > 50) best = (int)possibleThrows[n];
 			}
 		}
 		
@@ -840,24 +840,24 @@ public class AI : MonoBehaviour
 		
 		print ("AI Find normal Path to" + cellNum);
 		
-		UnityScript.Lang.Array l_Array = new UnityScript.Lang.Array();
+		UnityScript.Lang.Array possibleThrows = new UnityScript.Lang.Array();
 		for (n=0; n<AIMN.pathF.Length; n++)
 			if (AIMN.pathF[n] == cellNum)
 			{
-				l_Array.Add(n);
+				possibleThrows.Add(n);
 			}
 				
-		print ("AI: Possible Throws: " + l_Array);
+		print ("AI: Possible Throws: " + possibleThrows);
 		
-		if (l_Array.length > 0)
+		if (possibleThrows.length > 0)
 		{
-			for (n=0; n<l_Array.length; n++)
-			if (posGridA[AIMN.pathA[(int)l_Array[n]]] == 0)
-			if (posGridB[AIMN.pathB[(int)l_Array[n]]] == 0)
+			for (n=0; n<possibleThrows.length; n++)
+			if (posGridA[AIMN.pathA[(int)possibleThrows[n]]] == 0)
+			if (posGridB[AIMN.pathB[(int)possibleThrows[n]]] == 0)
 			{
 				print ("we like " + n);
-				if (best < 0) best = (int)l_Array[n];
-				else if (Random.Range(-50,50) > 0) best = (int)l_Array[n];
+				if (best < 0) best = (int)possibleThrows[n];
+				else if (Random.Range(-50,50) > 0) best = (int)possibleThrows[n];
 			}
 		}
 
