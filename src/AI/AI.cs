@@ -688,7 +688,7 @@ public class AI : MonoBehaviour
 		else
 			skipPrefab = (GameObject)Resources.Load("skip_right");
 		
-		GameObject thisSkip = (GameObject)Instantiate(skipPrefab, gameController.housePos - AIMG.finalPos[throwIndex], Quaternion.identity);
+		Instantiate(skipPrefab, gameController.housePos - AIMG.finalPos[throwIndex], Quaternion.identity);
 		
 		
 		
@@ -721,7 +721,7 @@ public class AI : MonoBehaviour
 		else
 			skipPrefab = (GameObject)Resources.Load("skip_right");
 		
-		GameObject thisSkip = (GameObject)Instantiate(skipPrefab, gameController.housePos - AIMN.finalPos[throwIndex], Quaternion.identity);
+		Instantiate(skipPrefab, gameController.housePos - AIMN.finalPos[throwIndex], Quaternion.identity);
 		
 		
 		
@@ -753,7 +753,7 @@ public class AI : MonoBehaviour
 		
 		Vector3 pos = AIMT.AoTpos[throwIndex];
 		pos.x = gameController.housePos.x + 2.3f;
-		GameObject thisSkip = (GameObject)Instantiate(skipPrefab, pos, Quaternion.identity);
+		Instantiate(skipPrefab, pos, Quaternion.identity);
 		
 		
 		
@@ -881,10 +881,9 @@ public class AI : MonoBehaviour
 		foreach (GameObject thisRock in gameController.rocks)
 		if (thisRock)
 		{
-			Transform rock = null;
 			rockStats mainRockStat = null;
 			
-			rock = thisRock.transform.Find("rock");
+			Transform rock = thisRock.transform.Find("rock");
 			if (rock)	mainRockStat = (rockStats)rock.GetComponent("rockStats");
 			
 			if (mainRockStat && mainRockStat.inTheGame)
@@ -904,16 +903,16 @@ public class AI : MonoBehaviour
 				else if (pos.z < 2.300f) n = 6;
 				
 				if (pos.x >= 2.04f && pos.x < 6.7f)
-					posGridA[n] += 1*weight;
+					posGridA[n] += weight;
 				
 				else if (pos.x >= 0.75f && pos.x < 2.04f)
-					posGridB[n] += 1*weight;
+					posGridB[n] += weight;
 				
 				else if (pos.x >= -0.75f && pos.x < 0.75f)
-					posGridC[n] += 1*weight;
+					posGridC[n] += weight;
 					
 				else if (pos.x >= -2.2f && pos.x < -0.75f)
-					posGridD[n] += 1*weight;
+					posGridD[n] += weight;
 				
 				print (pos + " + " + weight);
 			}
