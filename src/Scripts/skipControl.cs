@@ -15,19 +15,17 @@ public class skipControl : MonoBehaviour
 
 	public virtual IEnumerator DoYourThing()
 	{
-		float i;
-		for (i = 0f; i < 0.7f; i += 0.1f)
+		float alpha;
+		for (alpha = 0f; alpha < 0.7f; alpha += 0.1f)
 		{
-			float alpha = i;
 			Color col = this.renderer.material.color;
 			col.a = alpha;
 			this.renderer.material.color = col;
 			yield return new WaitForSeconds(0.1f);
 		}
 		yield return new WaitForSeconds(3f);
-		for (i = 0.7f; i > 0f; i -= 0.02f)
+		for (alpha = 0.7f; alpha > 0f; alpha -= 0.02f)
 		{
-			float alpha = i;
 			Color col = this.renderer.material.color;
 			col.a = alpha;
 			this.renderer.material.color = col;
