@@ -319,8 +319,8 @@ public class GUIMainMenu : MonoBehaviour
 		
 		
 		//check if ti is a savegame
-		MonoBehaviour wnz = gameObject.AddComponent("DeleteTournamentData") as MonoBehaviour;
-		while( wnz )
+		MonoBehaviour tournamentDataDeleter = gameObject.AddComponent("DeleteTournamentData") as MonoBehaviour;
+		while( tournamentDataDeleter )
 		{
 			yield return null;
 		}
