@@ -65,21 +65,18 @@ public class BlackishHoverwindow : MonoBehaviour
 
 	public void Start()
 	{
-		BlackishHoverwindow blackishHoverwindow;
 		if (introPauseDuration == 0f && fadeInDuration == 0f && pauseDuration == 0f && fadeOutDuration == 0f && on)
 		{
 			currentAlpha = 1f;
 		}
 		if (on)
 		{
-			blackishHoverwindow = this;
-			blackishHoverwindow.Initialize();
+			Initialize();
 		}
 	}
 
 	public void ShowHoverwindow(Rect myRect, string tStr, string cStr, float iP, float fI, float p, float fO, int arrowOrientation)
 	{
-		BlackishHoverwindow blackishHoverwindow;
 		scrRect = myRect;
 		titleString = tStr;
 		contentString = cStr;
@@ -96,36 +93,27 @@ public class BlackishHoverwindow : MonoBehaviour
 		{
 			currentAlpha = 0f;
 		}
-		blackishHoverwindow = this;
-		blackishHoverwindow.Initialize();
+		Initialize();
 	}
 
 	public void ShowHoverwindow(Rect myRect, string tStr, string cStr)
 	{
-		BlackishHoverwindow blackishHoverwindow;
-		blackishHoverwindow = this;
-		blackishHoverwindow.ShowHoverwindow(myRect, tStr, cStr, 0f, 0f, 0f, 0f, forcePosition);
+		ShowHoverwindow(myRect, tStr, cStr, 0f, 0f, 0f, 0f, forcePosition);
 	}
 
 	public void ShowHoverwindow(float iP, float fI, float p, float fO)
 	{
-		BlackishHoverwindow blackishHoverwindow;
-		blackishHoverwindow = this;
-		blackishHoverwindow.ShowHoverwindow(scrRect, titleString, contentString, iP, fI, p, fO, forcePosition);
+		ShowHoverwindow(scrRect, titleString, contentString, iP, fI, p, fO, forcePosition);
 	}
 
 	public void ShowHoverwindow(Rect myRect, float iP, float fI, float p, float fO)
 	{
-		BlackishHoverwindow blackishHoverwindow;
-		blackishHoverwindow = this;
-		blackishHoverwindow.ShowHoverwindow(myRect, titleString, contentString, iP, fI, p, fO, forcePosition);
+		ShowHoverwindow(myRect, titleString, contentString, iP, fI, p, fO, forcePosition);
 	}
 
 	public void ShowHoverwindow(Rect myRect, float iP, float fI, float p, float fO, int arrowOrientation)
 	{
-		BlackishHoverwindow blackishHoverwindow;
-		blackishHoverwindow = this;
-		blackishHoverwindow.ShowHoverwindow(myRect, titleString, contentString, iP, fI, p, fO, arrowOrientation);
+		ShowHoverwindow(myRect, titleString, contentString, iP, fI, p, fO, arrowOrientation);
 	}
 
 	public void Initialize()
@@ -169,7 +157,6 @@ public class BlackishHoverwindow : MonoBehaviour
 
 	public void OnGUI()
 	{
-		BlackishHoverwindow blackishHoverwindow;
 		GUI.depth = guiDepth;
 		if (on && currentAlpha > 0f)
 		{
@@ -177,8 +164,7 @@ public class BlackishHoverwindow : MonoBehaviour
 			{
 				GUIUtility.ScaleAroundPivot(new Vector2(1f, currentAlpha), new Vector2(scrRect.x, scrRect.y));
 			}
-			blackishHoverwindow = this;
-			blackishHoverwindow.Hoverwindow(scrRect, titleString, contentString, forcePosition);
+			Hoverwindow(scrRect, titleString, contentString, forcePosition);
 		}
 	}
 
