@@ -170,7 +170,7 @@ public class BlackishHoverwindow : MonoBehaviour
 
 	public void Hoverwindow(Rect screenRect, string title, string content, int arrowID)
 	{
-		Vector2 vector = Vector2.zero;
+		Vector2 offset = Vector2.zero;
 		if (arrowID < 0 || arrowID > 3)
 		{
 			if (screenRect.x + screenRect.width < checked(Screen.width - 10))
@@ -194,51 +194,50 @@ public class BlackishHoverwindow : MonoBehaviour
 		{
 			if (screenRect.y + screenRect.height > checked(Screen.height - 10))
 			{
-				vector.y = Screen.height - (screenRect.y + screenRect.height) - 10;
+				offset.y = Screen.height - (screenRect.y + screenRect.height) - 10;
 			}
 		}
 		if (arrowID == 2 || arrowID == 3)
 		{
 			if (screenRect.x + screenRect.width > checked(Screen.width - 10))
 			{
-				vector.x = Screen.width - (screenRect.x + screenRect.width - 30) - 10;
+				offset.x = Screen.width - (screenRect.x + screenRect.width - 30) - 10;
 			}
 		}
 		Rect rect = default(Rect);
 		if (arrowID == 0)
 		{
-			var boxX = screenRect.x - (float)arrowOffset[RuntimeServices.NormalizeArrayIndex(arrowOffset, arrowID)] + vector.x;
-			var boxTop = screenRect.y - 15;
-			var boxY = boxTop - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 0.5f;
-			var minOffset = screenRect.height * -1;
-			rect = new Rect(boxX, boxY + Mathf.Clamp(vector.y, minOffset + (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 1.85f, 0), screenRect.width, screenRect.height);
-			GUI.Box(rect, GUIContent.none, hoverwindow);
-			var arrowX = screenRect.x;
-			var arrowTop = screenRect.y;
-			var arrowY = arrowTop - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 0.5f;
-			var arrowWidth = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width;
-			var arrowHeight = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height;
-			Rect position = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
-			GUI.DrawTexture(position, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
-		}
-		else if (arrowID == 1)
-		{
-			var boxX = screenRect.x - (float)arrowOffset[RuntimeServices.NormalizeArrayIndex(arrowOffset, arrowID)] - screenRect.width + vector.x;
+			var boxX = screenRect.x - (float)arrowOffset[RuntimeServices.NormalizeArrayIndex(arrowOffset, arrowID)] + offset.x;
 			var boxTop = screenRect.y - 15;
 			var boxY = boxTop - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 0.5f;
 			var minOffset = -screenRect.height;
-			rect = new Rect(boxX, boxY + Mathf.Clamp(vector.y, minOffset + (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 1.85f, 0), screenRect.width, screenRect.height);
+			rect = new Rect(boxX, boxY + Mathf.Clamp(offset.y, minOffset + (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 1.85f, 0), screenRect.width, screenRect.height);
+			GUI.Box(rect, GUIContent.none, hoverwindow);
+			var arrowX = screenRect.x;
+			var arrowY = screenRect.y - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 0.5f;
+			var arrowWidth = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width;
+			var arrowHeight = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height;
+			Rect arrowRect = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
+			GUI.DrawTexture(arrowRect, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
+		}
+		else if (arrowID == 1)
+		{
+			var boxX = screenRect.x - (float)arrowOffset[RuntimeServices.NormalizeArrayIndex(arrowOffset, arrowID)] - screenRect.width + offset.x;
+			var boxTop = screenRect.y - 15;
+			var boxY = boxTop - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 0.5f;
+			var minOffset = -screenRect.height;
+			rect = new Rect(boxX, boxY + Mathf.Clamp(offset.y, minOffset + (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 1.85f, 0), screenRect.width, screenRect.height);
 			GUI.Box(rect, GUIContent.none, hoverwindow);
 			var arrowX = screenRect.x - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width;
 			var arrowY = screenRect.y - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 0.5f;
 			var arrowWidth = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width;
 			var arrowHeight = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height;
-			Rect position2 = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
-			GUI.DrawTexture(position2, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
+			Rect arrowRect = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
+			GUI.DrawTexture(arrowRect, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
 		}
 		else if (arrowID == 2)
 		{
-			var boxX = screenRect.x - 15 - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width * 0.5f + vector.x;
+			var boxX = screenRect.x - 15 - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width * 0.5f + offset.x;
 			var boxY = screenRect.y - (float)arrowOffset[RuntimeServices.NormalizeArrayIndex(arrowOffset, arrowID)];
 			rect = new Rect(boxX, boxY, screenRect.width, screenRect.height);
 			GUI.Box(rect, GUIContent.none, hoverwindow);
@@ -246,12 +245,12 @@ public class BlackishHoverwindow : MonoBehaviour
 			var arrowY = screenRect.y;
 			var arrowWidth = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width;
 			var arrowHeight = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height;
-			Rect position3 = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
-			GUI.DrawTexture(position3, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
+			Rect arrowRect = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
+			GUI.DrawTexture(arrowRect, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
 		}
 		else if (arrowID == 3)
 		{
-			var boxX = screenRect.x - 15 - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width * 0.5f + vector.x;
+			var boxX = screenRect.x - 15 - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width * 0.5f + offset.x;
 			var boxY = screenRect.y - (float)arrowOffset[RuntimeServices.NormalizeArrayIndex(arrowOffset, arrowID)] - screenRect.height;
 			rect = new Rect(boxX, boxY, screenRect.width, screenRect.height);
 			GUI.Box(rect, GUIContent.none, hoverwindow);
@@ -259,8 +258,8 @@ public class BlackishHoverwindow : MonoBehaviour
 			var arrowY = screenRect.y - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height;
 			var arrowWidth = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width;
 			var arrowHeight = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height;
-			Rect position4 = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
-			GUI.DrawTexture(position4, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
+			Rect arrowRect = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
+			GUI.DrawTexture(arrowRect, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
 		}
 		int titleHeight = 40;
 		if (title == string.Empty)
