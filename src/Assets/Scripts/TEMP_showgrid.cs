@@ -19,21 +19,21 @@ public class TEMP_showgrid : MonoBehaviour {
         Gizmos.color = col;
 
 		// Buttonbox: top
-		Gizmos.DrawLine(button.position - new Vector3(6.7f, yVal* -1, 2.2f* -1), button.position - new Vector3(6.7f, yVal* -1, 2.2f));
-		Gizmos.DrawLine(button.position - new Vector3(2.04f, yVal* -1, 2.2f* -1), button.position - new Vector3(2.04f, yVal * -1, 2.2f));
-		Gizmos.DrawLine(button.position - new Vector3(.75f, yVal* -1, 2.2f* -1), button.position - new Vector3(.75f, yVal* -1, 2.2f));
-		Gizmos.DrawLine(button.position - new Vector3(-.75f, yVal* -1, 2.2f* -1), button.position - new Vector3(-.75f, yVal* -1, 2.2f));
-		Gizmos.DrawLine(button.position - new Vector3(-2.2f, yVal* -1, 2.2f* -1), button.position - new Vector3(-2.2f, yVal* -1, 2.2f));
+		Gizmos.DrawLine(button.position - new Vector3(6.7f, -yVal, -2.2f), button.position - new Vector3(6.7f, -yVal, 2.2f));
+		Gizmos.DrawLine(button.position - new Vector3(2.04f, -yVal, -2.2f), button.position - new Vector3(2.04f, -yVal, 2.2f));
+		Gizmos.DrawLine(button.position - new Vector3(.75f, -yVal, -2.2f), button.position - new Vector3(.75f, -yVal, 2.2f));
+		Gizmos.DrawLine(button.position - new Vector3(-.75f, -yVal, -2.2f), button.position - new Vector3(-.75f, -yVal, 2.2f));
+		Gizmos.DrawLine(button.position - new Vector3(-2.2f, -yVal, -2.2f), button.position - new Vector3(-2.2f, -yVal, 2.2f));
 		// Buttonbox: horizontal
-		Gizmos.DrawLine(button.position - new Vector3(6.7f, yVal* -1, 2.2f* -1), button.position - new Vector3(-2.2f, yVal* -1, 2.2f* -1));
+		Gizmos.DrawLine(button.position - new Vector3(6.7f, -yVal, -2.2f), button.position - new Vector3(-2.2f, -yVal, -2.2f));
 		// Buttonbox: sections
-		Gizmos.DrawLine(button.position - new Vector3(6.7f, yVal* -1, 1.571f* -1), button.position - new Vector3(-2.2f, yVal* -1, 1.571f* -1));
-		Gizmos.DrawLine(button.position - new Vector3(6.7f, yVal* -1, 0.943f* -1), button.position - new Vector3(-2.2f, yVal* -1, 0.943f* -1));
-		Gizmos.DrawLine(button.position - new Vector3(6.7f, yVal* -1, 0.314f* -1), button.position - new Vector3(-2.2f, yVal* -1, 0.314f* -1));
-		Gizmos.DrawLine(button.position - new Vector3(6.7f, yVal* -1, 0.314f), button.position - new Vector3(-2.2f, yVal* -1, 0.314f));
-		Gizmos.DrawLine(button.position - new Vector3(6.7f, yVal* -1, 0.943f), button.position - new Vector3(-2.2f, yVal* -1, 0.943f));
-		Gizmos.DrawLine(button.position - new Vector3(6.7f, yVal* -1, 1.571f), button.position - new Vector3(-2.2f, yVal* -1, 1.571f));
-		Gizmos.DrawLine(button.position - new Vector3(6.7f, yVal* -1, 2.2f), button.position - new Vector3(-2.2f, yVal* -1, 2.2f));
+		Gizmos.DrawLine(button.position - new Vector3(6.7f, -yVal, -1.571f), button.position - new Vector3(-2.2f, -yVal, -1.571f));
+		Gizmos.DrawLine(button.position - new Vector3(6.7f, -yVal, -0.943f), button.position - new Vector3(-2.2f, -yVal, -0.943f));
+		Gizmos.DrawLine(button.position - new Vector3(6.7f, -yVal, -0.314f), button.position - new Vector3(-2.2f, -yVal, -0.314f));
+		Gizmos.DrawLine(button.position - new Vector3(6.7f, -yVal, 0.314f), button.position - new Vector3(-2.2f, -yVal, 0.314f));
+		Gizmos.DrawLine(button.position - new Vector3(6.7f, -yVal, 0.943f), button.position - new Vector3(-2.2f, -yVal, 0.943f));
+		Gizmos.DrawLine(button.position - new Vector3(6.7f, -yVal, 1.571f), button.position - new Vector3(-2.2f, -yVal, 1.571f));
+		Gizmos.DrawLine(button.position - new Vector3(6.7f, -yVal, 2.2f), button.position - new Vector3(-2.2f, -yVal, 2.2f));
 	}
 	
 	void Main () {
