@@ -20,11 +20,10 @@ public class dr : MonoBehaviour {
 	public void Update () {
 	}
 	public void OnGUI () {
-		dr self=this;
 		testtoggle = GUI.Toggle(new Rect(120,10,100,40), testtoggle, "Toggle");
 		if (GUI.Button (new Rect (10,10,100,40),"Hello")) {
 		   theotherobject.DoStuff();
-		   self.DoSomething();
+		   DoSomething();
 		}
 		GUI.Label (new Rect(10,60,300,100),labeltext);
 	}
