@@ -22,7 +22,7 @@ public class scriptOnObject : MonoBehaviour {
 
 		for (int i=0; i<5; i=i+1) {
 
-		fingers[i] = (Component)Instantiate((Object)particlePrefab, new Vector3(-28+20*(i), -5, 75), Quaternion.identity);
+		fingers[i] = (Component)Instantiate(particlePrefab, new Vector3(-28+20*(i), -5, 75), Quaternion.identity);
 		}
 	}
 	public void FixedUpdate () {
