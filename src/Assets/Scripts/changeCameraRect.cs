@@ -31,8 +31,8 @@ public class changeCameraRect : MonoBehaviour {
 		//camSwitch 
 		fade += Time.deltaTime * fadeRate; 
 		float camPosX = Mathf.SmoothStep(camStartPos.x, camEndPos.x, fade);
-		Vector3 goTo = camera.transform.localPosition;
-		camera.transform.localPosition = goTo = new Vector3(camPosX, goTo.y, goTo.z);
+		Vector3 localPos = camera.transform.localPosition;
+		camera.transform.localPosition = new Vector3(camPosX, localPos.y, localPos.z);
 		  
 		camera.orthographicSize = Mathf.SmoothStep(camStartOrthoSize, camEndOrthoSize, fade);
 		 
