@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -47,7 +46,7 @@ public class BlackishHoverwindow : MonoBehaviour
 	{
 		arrows = new Texture2D[4];
 		arrowOffset = new int[4];
-		scrRect = new Rect((float)200, (float)200, (float)240, (float)80);
+		scrRect = new Rect(200, 200, 240, 80);
 		titleString = string.Empty;
 		contentString = string.Empty;
 		forcePosition = -1;
@@ -173,33 +172,33 @@ public class BlackishHoverwindow : MonoBehaviour
 		Vector2 offset = Vector2.zero;
 		if (arrowID < 0 || arrowID > 3)
 		{
-			if (screenRect.x + screenRect.width < checked(Screen.width - 10))
+			if (screenRect.x + screenRect.width < Screen.width - 10)
 			{
 				arrowID = 0;
 			}
-			else if (screenRect.x - screenRect.width > checked(0 + 10))
+			else if (screenRect.x - screenRect.width > 0 + 10)
 			{
 				arrowID = 1;
 			}
-			else if (screenRect.y - screenRect.height < checked(0 + 10))
+			else if (screenRect.y - screenRect.height < 0 + 10)
 			{
 				arrowID = 2;
 			}
-			else if (screenRect.y - screenRect.height < checked(Screen.height - 10))
+			else if (screenRect.y - screenRect.height < Screen.height - 10)
 			{
 				arrowID = 3;
 			}
 		}
 		if (arrowID == 0 || arrowID == 1)
 		{
-			if (screenRect.y + screenRect.height > checked(Screen.height - 10))
+			if (screenRect.y + screenRect.height > Screen.height - 10)
 			{
 				offset.y = Screen.height - (screenRect.y + screenRect.height) - 10;
 			}
 		}
 		if (arrowID == 2 || arrowID == 3)
 		{
-			if (screenRect.x + screenRect.width > checked(Screen.width - 10))
+			if (screenRect.x + screenRect.width > Screen.width - 10)
 			{
 				offset.x = Screen.width - (screenRect.x + screenRect.width - 30) - 10;
 			}
@@ -207,59 +206,59 @@ public class BlackishHoverwindow : MonoBehaviour
 		Rect rect = default(Rect);
 		if (arrowID == 0)
 		{
-			var boxX = screenRect.x - (float)arrowOffset[RuntimeServices.NormalizeArrayIndex(arrowOffset, arrowID)] + offset.x;
+			var boxX = screenRect.x - arrowOffset[arrowID] + offset.x;
 			var boxTop = screenRect.y - 15;
-			var boxY = boxTop - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 0.5f;
+			var boxY = boxTop - arrows[arrowID].height * 0.5f;
 			var minOffset = -screenRect.height;
-			rect = new Rect(boxX, boxY + Mathf.Clamp(offset.y, minOffset + (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 1.85f, 0), screenRect.width, screenRect.height);
+			rect = new Rect(boxX, boxY + Mathf.Clamp(offset.y, minOffset + arrows[arrowID].height * 1.85f, 0), screenRect.width, screenRect.height);
 			GUI.Box(rect, GUIContent.none, hoverwindow);
 			var arrowX = screenRect.x;
-			var arrowY = screenRect.y - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 0.5f;
-			var arrowWidth = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width;
-			var arrowHeight = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height;
+			var arrowY = screenRect.y - arrows[arrowID].height * 0.5f;
+			var arrowWidth = arrows[arrowID].width;
+			var arrowHeight = arrows[arrowID].height;
 			Rect arrowRect = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
-			GUI.DrawTexture(arrowRect, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
+			GUI.DrawTexture(arrowRect, arrows[arrowID]);
 		}
 		else if (arrowID == 1)
 		{
-			var boxX = screenRect.x - (float)arrowOffset[RuntimeServices.NormalizeArrayIndex(arrowOffset, arrowID)] - screenRect.width + offset.x;
+			var boxX = screenRect.x - arrowOffset[arrowID] - screenRect.width + offset.x;
 			var boxTop = screenRect.y - 15;
-			var boxY = boxTop - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 0.5f;
+			var boxY = boxTop - arrows[arrowID].height * 0.5f;
 			var minOffset = -screenRect.height;
-			rect = new Rect(boxX, boxY + Mathf.Clamp(offset.y, minOffset + (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 1.85f, 0), screenRect.width, screenRect.height);
+			rect = new Rect(boxX, boxY + Mathf.Clamp(offset.y, minOffset + arrows[arrowID].height * 1.85f, 0), screenRect.width, screenRect.height);
 			GUI.Box(rect, GUIContent.none, hoverwindow);
-			var arrowX = screenRect.x - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width;
-			var arrowY = screenRect.y - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height * 0.5f;
-			var arrowWidth = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width;
-			var arrowHeight = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height;
+			var arrowX = screenRect.x - arrows[arrowID].width;
+			var arrowY = screenRect.y - arrows[arrowID].height * 0.5f;
+			var arrowWidth = arrows[arrowID].width;
+			var arrowHeight = arrows[arrowID].height;
 			Rect arrowRect = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
-			GUI.DrawTexture(arrowRect, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
+			GUI.DrawTexture(arrowRect, arrows[arrowID]);
 		}
 		else if (arrowID == 2)
 		{
-			var boxX = screenRect.x - 15 - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width * 0.5f + offset.x;
-			var boxY = screenRect.y - (float)arrowOffset[RuntimeServices.NormalizeArrayIndex(arrowOffset, arrowID)];
+			var boxX = screenRect.x - 15 - arrows[arrowID].width * 0.5f + offset.x;
+			var boxY = screenRect.y - arrowOffset[arrowID];
 			rect = new Rect(boxX, boxY, screenRect.width, screenRect.height);
 			GUI.Box(rect, GUIContent.none, hoverwindow);
-			var arrowX = screenRect.x - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width * 0.5f;
+			var arrowX = screenRect.x - arrows[arrowID].width * 0.5f;
 			var arrowY = screenRect.y;
-			var arrowWidth = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width;
-			var arrowHeight = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height;
+			var arrowWidth = arrows[arrowID].width;
+			var arrowHeight = arrows[arrowID].height;
 			Rect arrowRect = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
-			GUI.DrawTexture(arrowRect, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
+			GUI.DrawTexture(arrowRect, arrows[arrowID]);
 		}
 		else if (arrowID == 3)
 		{
-			var boxX = screenRect.x - 15 - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width * 0.5f + offset.x;
-			var boxY = screenRect.y - (float)arrowOffset[RuntimeServices.NormalizeArrayIndex(arrowOffset, arrowID)] - screenRect.height;
+			var boxX = screenRect.x - 15 - arrows[arrowID].width * 0.5f + offset.x;
+			var boxY = screenRect.y - arrowOffset[arrowID] - screenRect.height;
 			rect = new Rect(boxX, boxY, screenRect.width, screenRect.height);
 			GUI.Box(rect, GUIContent.none, hoverwindow);
-			var arrowX = screenRect.x - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width * 0.5f;
-			var arrowY = screenRect.y - (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height;
-			var arrowWidth = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].width;
-			var arrowHeight = (float)arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)].height;
+			var arrowX = screenRect.x - arrows[arrowID].width * 0.5f;
+			var arrowY = screenRect.y - arrows[arrowID].height;
+			var arrowWidth = arrows[arrowID].width;
+			var arrowHeight = arrows[arrowID].height;
 			Rect arrowRect = new Rect(arrowX, arrowY, arrowWidth, arrowHeight);
-			GUI.DrawTexture(arrowRect, arrows[RuntimeServices.NormalizeArrayIndex(arrows, arrowID)]);
+			GUI.DrawTexture(arrowRect, arrows[arrowID]);
 		}
 		int titleHeight = 40;
 		if (title == string.Empty)
@@ -267,7 +266,7 @@ public class BlackishHoverwindow : MonoBehaviour
 			titleHeight = 0;
 		}
 		GUI.Label(rect, title, titleStyle);
-		GUI.Label(new Rect(rect.x, rect.y + (float)titleHeight, rect.width, rect.height - (float)titleHeight), content, contentStyle);
+		GUI.Label(new Rect(rect.x, rect.y + titleHeight, rect.width, rect.height - titleHeight), content, contentStyle);
 	}
 
 	public void Main()
