@@ -154,8 +154,8 @@ public class GameControlScript : MonoBehaviour {
 			GameObject introFlags = new GameObject("IntroFlags");
 			IntroFlags introFlagsScript = (IntroFlags) introFlags.AddComponent("IntroFlags");
 			introFlagsScript.GameControlScript = this;
-			DestroyOnTouch destoryOnTouch = (DestroyOnTouch) introFlags.AddComponent("DestroyOnTouch");
-			destoryOnTouch.target = introFlagsScript;
+			DestroyOnTouch destroyOnTouch = (DestroyOnTouch) introFlags.AddComponent("DestroyOnTouch");
+			destroyOnTouch.target = introFlagsScript;
 			
 		}
 
@@ -226,8 +226,7 @@ public class GameControlScript : MonoBehaviour {
 	}
 	
 	public object LoadFlag(string cc){
-		Texture2D returnValue = null;
-		returnValue = Resources.Load("flags/"+cc, typeof(Texture2D)) as Texture2D;
+		Texture2D returnValue = Resources.Load("flags/"+cc, typeof(Texture2D)) as Texture2D;
 		if(returnValue)
 			return returnValue;
 		else
@@ -331,15 +330,15 @@ public class GameControlScript : MonoBehaviour {
 			
 			targetRock.tag = "ActiveRock";
 			
-			GameObject newPrefab = (GameObject) Instantiate(aimAndShootPrefab, targetRock.position + new Vector3(0, 0.3f * -1, 0), Quaternion.identity);
+			GameObject newPrefab = (GameObject) Instantiate(aimAndShootPrefab, targetRock.position + new Vector3(0, -0.3f, 0), Quaternion.identity);
 			newPrefab.transform.parent = transform;
 			
 			// Pass the activeRock to it so it knows where to position itself
-			addForceOnTouch temp = (addForceOnTouch) newPrefab.GetComponent("addForceOnTouch");
-			temp.activeRock = targetRock;
+			addForceOnTouch aimAndShoot = (addForceOnTouch) newPrefab.GetComponent("addForceOnTouch");
+			aimAndShoot.activeRock = targetRock;
 			
 			if(matchType == 1 && whosTurn == AITeam){
-				AI.addForceOnTouch = temp;
+				AI.addForceOnTouch = aimAndShoot;
 			}
 			
 			// Set Camera
@@ -393,7 +392,7 @@ public class GameControlScript : MonoBehaviour {
 			}
 			
 		
-			GameObject FGZInfo = (GameObject) Instantiate(GUI_FGZInfo, transform.position, Quaternion.identity);
+			Instantiate(GUI_FGZInfo, transform.position, Quaternion.identity);
 			
 			for(int i = 0; i < currentTurn; i++){
 				if(rocks[i]){
@@ -425,37 +424,31 @@ public class GameControlScript : MonoBehaviour {
 			if(currentTurn > 0) AutoSaveSaveAll();
 			
 			// Save Rock position and team
-			Transform tempRock;
-			rockStats currentRock = null;
+			Transform rockChild;
+			rockStats rockStats = null;
 			
 
 			
-			foreach (GameObject tf in rocks) {
-				if(tf){
-					tempRock = tf.transform.Find("rock");
-					currentRock = tempRock ? (rockStats) tempRock.GetComponent("rockStats") : null;
-					if(currentRock && currentRock.inTheGame) {
+			foreach (GameObject rock in rocks) {
+				if(rock){
+					rockChild = rock.transform.Find("rock");
+					rockStats = rockChild ? (rockStats) rockChild.GetComponent("rockStats") : null;
+					if(rockStats && rockStats.inTheGame) {
 					
-					rockPositions.Add(currentRock.returnRelativePosition(housePos));
+					rockPositions.Add(rockStats.returnRelativePosition(housePos));
 					rockPositionsRound.Add(currentRound);
-					rockPositionsTeam.Add(currentRock.team);
+					rockPositionsTeam.Add(rockStats.team);
 					}
 				}
-				Destroy(tf);
+				Destroy(rock);
 			}
 			
 			// Cache rock pos to pass to FGZ
-			Vector3[] temp;
-			temp = (Vector3[]) rockPositions.ToBuiltin(typeof(Vector3));
-			rockPositionsBuiltin = temp;
+			rockPositionsBuiltin = (Vector3[]) rockPositions.ToBuiltin(typeof(Vector3));
 			
-			int[] tempMeta;
-			tempMeta = (int[]) rockPositionsRound.ToBuiltin(typeof(int));
-			rockPositionsRoundBuiltin = tempMeta;
+			rockPositionsRoundBuiltin = (int[]) rockPositionsRound.ToBuiltin(typeof(int));
 			
-			int[] tempMetaTeam;
-			tempMetaTeam = (int[]) rockPositionsTeam.ToBuiltin(typeof(int));
-			rockPositionsTeamBuiltin = tempMetaTeam;
+			rockPositionsTeamBuiltin = (int[]) rockPositionsTeam.ToBuiltin(typeof(int));
 			
 			// Delete the rocks
 			rocks = new GameObject[rocks.Length];
@@ -507,17 +500,17 @@ public class GameControlScript : MonoBehaviour {
 						tempRockPosArray.Clear();
 						tempRockInTheHouse.Clear();
 						
-						foreach (GameObject tf in rocks) {
-						if(tf){
+						foreach (GameObject rock in rocks) {
+						if(rock){
 	
-						bool tempTester = false;
-						Transform child = tf.transform.Find("rock");
+						bool inTheHouse = false;
+						Transform child = rock.transform.Find("rock");
 							if(child){
 							rockStats rockStats = (rockStats) child.GetComponent("rockStats");
 							
 							if(rockStats && rockStats.inTheGame){
 								tempRockPosArray.Add(child.transform.position);
-								if(rockStats.inTheHouse == true) tempTester = true;
+								if(rockStats.inTheHouse == true) inTheHouse = true;
 							} else {
 								tempRockPosArray.Add(Vector3.zero);
 							}
@@ -525,14 +518,12 @@ public class GameControlScript : MonoBehaviour {
 							} else {
 								tempRockPosArray.Add(Vector3.zero);
 							}
-							tempRockInTheHouse.Add(tempTester);
+							tempRockInTheHouse.Add(inTheHouse);
 						}
 						}
 
 						
-						Vector3[] temp;
-						temp = (Vector3[]) tempRockPosArray.ToBuiltin(typeof(Vector3));
-						tempRockPosArrayBuiltin = temp;
+						tempRockPosArrayBuiltin = (Vector3[]) tempRockPosArray.ToBuiltin(typeof(Vector3));
 						
 						} else if (currentTurn <= FGZTurnLimit) {
 						tempRockPosArray.Clear();
@@ -670,7 +661,7 @@ public class GameControlScript : MonoBehaviour {
 							scores[currentRound] = 0;
 						// If only team1 is in the house, score -x.
 						} else if (distanceTeam1.length > 0 && distanceTeam2.length == 0) {
-							scores[currentRound] = (distanceTeam1.length)*-1;
+							scores[currentRound] = -distanceTeam1.length;
 						// If only team2 is in the house, score +x.
 						} else if (distanceTeam1.length == 0 && distanceTeam2.length > 0) {
 							scores[currentRound] = distanceTeam2.length;
@@ -679,16 +670,16 @@ public class GameControlScript : MonoBehaviour {
 							int score = 0;
 							if(Builtin_DistanceTeam1[0] < Builtin_DistanceTeam2[0]) {
 								score = 0;
-								foreach (float outer in Builtin_DistanceTeam1) {
-									if(outer < Builtin_DistanceTeam2[0]) score += 1;
+								foreach (float dist in Builtin_DistanceTeam1) {
+									if(dist < Builtin_DistanceTeam2[0]) score += 1;
 								}
-								scores[currentRound] = score*-1;
+								scores[currentRound] = -score;
 							
 							}  else if (Builtin_DistanceTeam2[0] < Builtin_DistanceTeam1[0]) {
 							   
 								score = 0;
-								foreach (float inner in Builtin_DistanceTeam2) {
-									if(inner < Builtin_DistanceTeam1[0]) score += 1;
+								foreach (float dist in Builtin_DistanceTeam2) {
+									if(dist < Builtin_DistanceTeam1[0]) score += 1;
 								}
 								scores[currentRound] = score;
 							}
@@ -710,7 +701,7 @@ public class GameControlScript : MonoBehaviour {
 								int winTeam2 = 0;
 								
 								foreach (int score in scores) {
-									if(score < 0) winTeam1 += (score*-1);
+									if(score < 0) winTeam1 += -score;
 									else 		winTeam2 += score;
 								}
 								
