@@ -14,8 +14,7 @@ public class IntroFlags : MonoBehaviour
 
 	public virtual void  Start()
 	{
-		Texture2D load = null;
-		load = (Texture2D) Resources.Load("BlackBox", typeof(Texture2D));
+		Texture2D load = (Texture2D) Resources.Load("BlackBox", typeof(Texture2D));
 		if (load)
 		{
 			this.blackBox = load;
