@@ -46,22 +46,19 @@ public class DestroyOnTouch : MonoBehaviour
 
 	public void Update()
 	{
-		DestroyOnTouch destroyOnTouch;
 		if (on)
 		{
 			if (!destroyOnDown)
 			{
 				if (Input.GetMouseButtonUp(0))
 				{
-					destroyOnTouch = this;
-					destroyOnTouch.StartCoroutine_Auto(destroyOnTouch.Progress());
+					StartCoroutine_Auto(Progress());
 				}
 				return;
 			}
 			if (Input.GetMouseButtonDown(0))
 			{
-				destroyOnTouch = this;
-				destroyOnTouch.StartCoroutine_Auto(destroyOnTouch.Progress());
+				StartCoroutine_Auto(Progress());
 			}
 		}
 		else if (Time.time > startTime + startDelay)
