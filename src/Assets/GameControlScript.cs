@@ -701,7 +701,7 @@ public class GameControlScript : MonoBehaviour {
 								int winTeam2 = 0;
 								
 								foreach (int score in scores) {
-									if(score < 0) winTeam1 += -score;
+									if(score < 0) winTeam1 -= score;
 									else 		winTeam2 += score;
 								}
 								

@@ -27,7 +27,7 @@ public class GUI_Scores : MonoBehaviour
 		{
 			this.showFinalScore = false;
 		}
-		MonoBehaviour.print("hi");
+		print("hi");
 	}
 
 	public virtual void  HideScores()
