@@ -148,7 +148,7 @@ public class GUI_HUD : MonoBehaviour
             roundString1 = roundString1 + roundScore;
             if (roundScore < 0)
             {
-                roundString2 = roundString2 + ""+ "c";
+                roundString2 = roundString2 + "c";
                 roundString3 = roundString3 + " ";
             }
             else if (roundScore > 0)
@@ -163,7 +163,7 @@ public class GUI_HUD : MonoBehaviour
             }
         }
 
-        roundString1 = roundString1 + ""+ "9";
+        roundString1 = roundString1 + "9";
         roundString2 = roundString2 + " ";
         roundString3 = roundString3 + " ";
 

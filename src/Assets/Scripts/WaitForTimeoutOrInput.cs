@@ -23,13 +23,13 @@ public class WaitForTimeoutOrInput : MonoBehaviour
 	{
         while(true){
             yield return new WaitForSeconds(0.1f);
-            string fase = "next turn in ";
-            if (GameControlScript.currentTurn == GameControlScript.turns-1) fase = "end of round in ";
+            string prefix = "next turn in ";
+            if (GameControlScript.currentTurn == GameControlScript.turns-1) prefix = "end of round in ";
             int x = (int)waitTime;
-            GUI_HUD.SetStatusText(fase+waitTime+" sec",9);
+            GUI_HUD.SetStatusText(prefix+waitTime+" sec",9);
             for(x--; x > -1; x--) {
                 yield return new WaitForSeconds(0.95f);
-                GUI_HUD.SetStatusText(fase+x+" sec",9);
+                GUI_HUD.SetStatusText(prefix+x+" sec",9);
             }
 			GUI_HUD.SetStatusText(string.Empty,9);
             yield break;
